@@ -38,12 +38,11 @@ public class base_button : MonoBehaviour
 	private	int		activate;	
 	void Start ()
 	{
-		// x and y are computed from width and height before those are set, so at Start they use
-		// the values already in the fields, not the Screen-based sizes assigned just below.
-		x = Screen.width/2-width/2;
-		y = Screen.height/2-height/2;
+		// Width and height are set first, so x and y centre the button on the screen.
 		width = Screen.width/5;
 		height = Screen.height/8;
+		x = Screen.width/2-width/2;
+		y = Screen.height/2-height/2;
 		
 // The mask starts equal to the visible rect, so both centring branches below only run if the mask
 // size is changed between these lines; the touch hit-test uses the mask, the mouse hit-test uses

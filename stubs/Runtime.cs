@@ -1,0 +1,25 @@
+// Stand-in for the engine's script runtime: the two helpers that the compiled scripts call.
+using System;
+
+namespace UnityScript.Lang
+{
+	public static class Extensions
+	{
+		public static int get_length(Array a) { return a.Length; }
+	}
+}
+
+namespace Boo.Lang.Runtime
+{
+	public static class RuntimeServices
+	{
+		// A new array of the element type holding the first array's items, then the second's.
+		public static Array AddArrays(Type elementType, Array first, Array second)
+		{
+			Array result = Array.CreateInstance(elementType, first.Length + second.Length);
+			Array.Copy(first, result, first.Length);
+			Array.Copy(second, 0, result, first.Length, second.Length);
+			return result;
+		}
+	}
+}

@@ -1,0 +1,79 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class MenuTests
+{
+	[Fact]
+	public void PlayOpensMissionSelect()
+	{
+		using (var game = new Game("menu"))
+		{
+			Assert.True(game.Shows("button_play_s.button_image"));
+			Assert.True(game.Shows("Music:"));
+			game.Player.Click(1150, 340);
+			Assert.Equal("mission_select", game.Level);
+		}
+	}
+
+	[Fact]
+	public void LanguageButtonFlipsAndIsKeptAfterRestart()
+	{
+		using (var game = new Game("menu"))
+		{
+			Assert.Equal("eng", PlayerPrefs.GetString("lang"));
+			Assert.True(game.Shows("button_lang_s.button_eng"));
+			game.Player.Click(1150, 210);
+			Assert.Equal("rus", PlayerPrefs.GetString("lang"));
+			Assert.True(game.Shows("button_lang_s.button_rus"));
+			game.Restart("menu");
+			Assert.True(game.Shows("button_lang_s.button_rus"));
+			game.Player.Click(1150, 210);
+			Assert.Equal("eng", PlayerPrefs.GetString("lang"));
+		}
+	}
+
+	[Fact]
+	public void ExitQuits()
+	{
+		using (var game = new Game("menu"))
+		{
+			Assert.False(game.Player.Run("click 1150 120"));
+			Assert.True(game.Player.Ended);
+		}
+	}
+
+	[Fact]
+	public void KeyLResetsProgressAndLanguage()
+	{
+		using (var game = new Game("menu"))
+		{
+			PlayerPrefs.SetString("level2", "open");
+			PlayerPrefs.SetString("lang", "rus");
+			game.Player.Key("l");
+			Assert.Equal("", PlayerPrefs.GetString("level2"));
+			Assert.Equal("eng", PlayerPrefs.GetString("lang"));
+		}
+	}
+
+	[Fact]
+	public void BackdropFollowsTheMouseAndSmokeDrifts()
+	{
+		using (var game = new Game("menu"))
+		{
+			Quaternion before = game.Find("camera").transform.rotation;
+			float roll = game.Find("menu_cannon").transform.eulerAngles.z;
+			game.Player.Mouse(900, 500);
+			game.Player.Frames(1);
+			Assert.NotEqual(before.eulerAngles, game.Find("camera").transform.rotation.eulerAngles);
+			Assert.Equal(game.Find("camera").transform.rotation.eulerAngles, game.Find("title").transform.rotation.eulerAngles);
+			Assert.NotEqual(roll, game.Find("menu_cannon").transform.eulerAngles.z, 1);
+			Assert.NotEqual(0, game.Find("tree").transform.eulerAngles.y, 3);
+			game.Player.Frames(100);
+			Assert.NotEmpty(Engine.SceneObjects.Where(o => o.name == "smoke(Clone)"));
+			GameObject first = Engine.SceneObjects.First(o => o.name == "smoke(Clone)");
+			game.Player.Frames(400);
+			Assert.True(first == null);
+		}
+	}
+}
