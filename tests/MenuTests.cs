@@ -70,7 +70,7 @@ public class MenuTests
 			Assert.NotEqual(roll, game.Find("menu_cannon").transform.eulerAngles.z, 1);
 			Assert.NotEqual(0, game.Find("tree").transform.eulerAngles.y, 3);
 			game.Player.Frames(100);
-			Assert.NotEmpty(Engine.SceneObjects.Where(o => o.name == "smoke(Clone)"));
+			Assert.Contains(Engine.SceneObjects, o => o.name == "smoke(Clone)");
 			GameObject first = Engine.SceneObjects.First(o => o.name == "smoke(Clone)");
 			game.Player.Frames(400);
 			Assert.True(first == null);
