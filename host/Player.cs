@@ -12,6 +12,7 @@ public class Player
 	public Player(Action<string> write)
 	{
 		this.write = write;
+		Mouse(UnityEngine.Screen.width / 2, UnityEngine.Screen.height / 2);
 		Engine.Log = write;
 		Engine.BuildScene = name =>
 		{

@@ -34,6 +34,15 @@ namespace UnityEngine
 		public static void Destroy(Object o) { Engine.Destroy(o, 0); }
 		public static void Destroy(Object o, float seconds) { Engine.Destroy(o, seconds); }
 
+		public static Object[] FindObjectsOfType(Type type)
+		{
+			var found = new List<Object>();
+			foreach (GameObject o in Engine.objects)
+				if (!o.destroyed && type.IsInstanceOfType(o)) found.Add(o);
+				else if (!o.destroyed) found.AddRange(o.components.FindAll(c => !c.destroyed && type.IsInstanceOfType(c)));
+			return found.ToArray();
+		}
+
 		public static Object Instantiate(Object original) { return Clone(original, null, null); }
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
 		{
