@@ -27,6 +27,7 @@ public static partial class Scenes
 		Place(NestPrefab(worker), Base + new Vector3(-40, 0, 0));
 		Place(worker, Base);
 		Place(MinePrefab(), Base + new Vector3(60, 0, 20));
+		if (n >= 2) EnemyCamps(n);
 	}
 
 	// A copy of a prefab standing in the scene, as the level's own objects do.
@@ -90,12 +91,7 @@ public static partial class Scenes
 		worker.sound_select = Blank("sound_select");
 		worker.sound_exp = Blank("sound_exp");
 		worker.exp = Blank("exp");
-		worker.button_nest = Prefab<button_nest_s>("button_nest", "worker_buttons").gameObject;
-		worker.button_plant = Prefab<button_plant_s>("button_plant", "worker_buttons").gameObject;
-		worker.button_smeltery = Prefab<button_smeltery_s>("button_smeltery", "worker_buttons").gameObject;
-		worker.button_electro = Prefab<button_electro_s>("button_electro", "worker_buttons").gameObject;
-		worker.button_radar = Prefab<button_radar_s>("button_radar", "worker_buttons").gameObject;
-		worker.button_repair = Prefab<button_repair_s>("button_repair", "worker_buttons").gameObject;
+		WorkerButtons(worker);
 		return o;
 	}
 

@@ -217,7 +217,7 @@ namespace UnityEngine
 		}
 		public override string ToString()
 		{
-			return kind + " " + rect + (kind == "label" ? " \"" + text.Replace("\n", "\\n") + "\"" : " " + text)
+			return kind + " " + rect + (kind == "label" ? " \"" + (text ?? "").Replace("\n", "\\n") + "\"" : " " + text)
 				+ (color.a < 1 ? string.Format(" alpha {0:F2}", color.a) : "");
 		}
 	}
