@@ -70,9 +70,9 @@ public static partial class Scenes
 	// The selection marker under units and buildings.
 	static GameObject Marker()
 	{
-		GameObject marker = Blank("under_obj");
-		marker.AddComponent<Renderer>();
-		return marker;
+		under_obj_s marker = Prefab<under_obj_s>("under_obj");
+		marker.gameObject.AddComponent<Renderer>();
+		return marker.gameObject;
 	}
 
 	static GameObject WorkerPrefab()

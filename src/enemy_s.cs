@@ -922,7 +922,7 @@ public class enemy_s : MonoBehaviour
 						both_ray1 = my_ray(transform.position + new Vector3(0,n,0), new Vector3(-1 + Random.value * 2,0,-1 + Random.value * 2),ray_long);
 						if(both_ray1.collider != null)
 						{
-							if(both_ray1.collider.gameObject.name == "spider_fbx(Clone)")
+							if(both_ray1.collider.gameObject.name == "spider")
 							{
 								both_s = both_ray1.collider.gameObject.GetComponent("spider_s") as spider_s;
 								both_s.both_rel = -100;
@@ -931,7 +931,7 @@ public class enemy_s : MonoBehaviour
 								both_rel = -100;
 								rot_time = 2;
 							}
-							if(both_ray1.collider.gameObject.name == "enemy(Clone)")
+							if(both_ray1.collider.gameObject.name == "enemy")
 							{
 								b = both_ray1.collider.gameObject.GetComponent("enemy_s") as enemy_s;
 								b.both_rel = -100;

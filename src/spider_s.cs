@@ -1049,8 +1049,8 @@ public class spider_s : MonoBehaviour
                     shot5.SendMessage("set_host", gameObject.GetComponent("spider_s") as spider_s);
                     shot5.SendMessage("set_camera", my_camera);
                     bullet_rel = 0;
-                    // As with rockets 2 and 3, this uses the camera offsets left over from the
-                    // last computation.
+                    cam_f_x = Math.Abs(my_camera.transform.position.x - transform.position.x);
+                    cam_f_z = my_camera.transform.position.z - transform.position.z;
                     if (!(cam_f_x >= 200) && !(cam_f_z <= -260) && !(cam_f_z >= 40)) UnityEngine.Object.Instantiate(sound_bullet5, transform.position, Quaternion.Euler(0, 0, 0));
                 }
             }
@@ -1447,9 +1447,9 @@ public class spider_s : MonoBehaviour
             if (allow_gui == 1)
             {
                 was_click = 1;
-                // Without LeftControl held, every other unit is deselected first, so holding the
+                // Without LeftShift held, every other unit is deselected first, so holding the
                 // key adds this unit to the selection.
-                if (!Input.GetKey(KeyCode.LeftControl))
+                if (!Input.GetKey(KeyCode.LeftShift))
                 {
                     all_units = GameObject.FindGameObjectsWithTag("unit");
                     for (i = 0; i < Extensions.get_length(all_units); i++)
