@@ -1,9 +1,55 @@
-// The host's enemy camps of missions 2-5.
+// The host's enemy camps of missions 2-5: a plant that sends defenders to its defence points, a
+// plant that sends attackers after its waiting time, a power plant, and fog over the camp.
 using UnityEngine;
 
 public static partial class Scenes
 {
+	public static readonly Vector3 Camp = new Vector3(700, 0, 700);
+
 	static void EnemyCamps(int n)
 	{
+		int power = n == 5 ? 5 : n - 1;
+		GameObject enemy = EnemyPrefab();
+		EnemyCamp(Camp, enemy, power);
+		if (n == 4) EnemyCamp(new Vector3(300, 0, 1000), enemy, power);
+	}
+
+	static void EnemyCamp(Vector3 at, GameObject enemy, int power)
+	{
+		foreach (Vector3 offset in new[] { new Vector3(-40, 50, -40), new Vector3(40, 50, -40), new Vector3(0, 50, -60) })
+			Make("defence_point", at + offset, "defence_point");
+		for (int i = 0; i < 4; i++) Make("fog", at + new Vector3(-80 + 50 * i, 20, -90), "fog");
+		enemy_plant_s defenders = EnemyPlant(at, enemy, power);
+		defenders.building_on_def = 1;
+		defenders.enemy_rel = 300;
+		enemy_plant_s attackers = EnemyPlant(at + new Vector3(60, 0, 40), enemy, power);
+		attackers.enemy_rel = 1500;
+		attackers.attack_awaiting = 3000;
+		enemy_electro_s electro = Add<enemy_electro_s>(Make("enemy_electro", at + new Vector3(-60, 0, 40), "enemy_building"));
+		Body(electro.gameObject, new Vector3(16, 14, 16));
+		electro.under_obj = Marker();
+		electro.under_obj_size = 20;
+		electro.exp = Blank("exp");
+		electro.sound_exp = Blank("sound_exp");
+	}
+
+	static enemy_plant_s EnemyPlant(Vector3 at, GameObject enemy, int power)
+	{
+		enemy_plant_s plant = Add<enemy_plant_s>(Make("enemy_plant", at, "enemy_building"));
+		Body(plant.gameObject, new Vector3(24, 14, 24));
+		plant.enemy = enemy;
+		plant.enemy_power = power;
+		plant.under_obj = Marker();
+		plant.under_obj_size = 25;
+		plant.exp = Blank("exp");
+		plant.sound_exp = Blank("sound_exp");
+		return plant;
+	}
+
+	static GameObject EnemyPrefab()
+	{
+		enemy_s enemy = Prefab<enemy_s>("enemy", "enemy");
+		Body(enemy.gameObject, new Vector3(10, 13, 10));
+		return enemy.gameObject;
 	}
 }
