@@ -1,9 +1,31 @@
+using System;
+using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
 
 public class MenuTests
 {
+	[Fact]
+	public void HostStartsAtTheNamedSceneAndRunsTypedCommands()
+	{
+		using (var game = new Game("menu"))
+		{
+			var output = new StringWriter();
+			TextReader input = Console.In;
+			TextWriter print = Console.Out;
+			Console.SetIn(new StringReader("frames 30 # the tiles grow in\nscreen\nkey escape\nbogus\nquit\nframes 1\n"));
+			Console.SetOut(output);
+			try { Program.Main(new[] { "--screen", "640x360", "mission_select" }); }
+			finally { Console.SetIn(input); Console.SetOut(print); UnityEngine.Screen.SetResolution(1280, 720, false); }
+			string[] lines = output.ToString().Split('\n');
+			Assert.Equal("loaded mission_select", lines[0].Trim());
+			Assert.Contains("texture (5, 144, 127, 80) mission1_s.button_image", output.ToString());
+			Assert.Contains("loaded menu", output.ToString());
+			Assert.Contains("unknown command: bogus", output.ToString());
+		}
+	}
+
 	[Fact]
 	public void PlayOpensMissionSelect()
 	{
