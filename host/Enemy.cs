@@ -46,10 +46,20 @@ public static partial class Scenes
 		return plant;
 	}
 
-	static GameObject EnemyPrefab()
+	// The enemy robot, built like the spider, with the enemy's own shots.
+	public static GameObject EnemyPrefab()
 	{
-		enemy_s enemy = Prefab<enemy_s>("enemy", "enemy");
-		Body(enemy.gameObject, new Vector3(10, 13, 10));
+		enemy_s enemy = Robot<enemy_s>("enemy", "enemy");
+		enemy_bullet1_s bullet1 = Prefab<enemy_bullet1_s>("enemy_bullet1");
+		Blanks(bullet1, "bullet1_flare");
+		enemy.bullet1 = bullet1.gameObject;
+		enemy_bullet2_s bullet2 = Prefab<enemy_bullet2_s>("enemy_bullet2");
+		Blanks(bullet2, "bullet1_flare");
+		enemy.bullet2 = bullet2.gameObject;
+		enemy.bullet3 = Bullet3<enemy_bullet3_s>("enemy_bullet3");
+		enemy.bullet4 = Rocket<enemy_cannon4_rocket_s>("enemy_rocket");
+		enemy.bullet5 = Bullet5<enemy_bullet5_s>("enemy_bullet5");
+		Blanks(enemy, "sound_under_attack", "sound_shot", "sound_bullet3", "sound_rocket", "sound_bullet5", "sound_exp", "exp");
 		return enemy.gameObject;
 	}
 }

@@ -60,13 +60,11 @@ public static partial class Scenes
 	public static GameObject SpiderPrefab()
 	{
 		spider_s spider = Robot<spider_s>("spider", "unit");
-		spider.bullet1 = Bullet3("bullet1");
-		spider.bullet2 = Bullet3("bullet2");
-		spider.bullet3 = Bullet3("bullet3");
-		cannon4_rocket_s rocket = Prefab<cannon4_rocket_s>("bullet4");
-		Blanks(rocket, "bullet1_flare", "exp", "sound_exp");
-		spider.bullet4 = rocket.gameObject;
-		spider.bullet5 = Bullet5();
+		spider.bullet1 = Bullet3<bullet3_s>("bullet1");
+		spider.bullet2 = Bullet3<bullet3_s>("bullet2");
+		spider.bullet3 = Bullet3<bullet3_s>("bullet3");
+		spider.bullet4 = Rocket<cannon4_rocket_s>("bullet4");
+		spider.bullet5 = Bullet5<bullet5_s>("bullet5");
 		Blanks(spider, "sound_select", "sound_shot", "sound_bullet3", "sound_rocket", "sound_bullet5", "sound_exp", "exp");
 		return spider.gameObject;
 	}
@@ -118,25 +116,25 @@ public static partial class Scenes
 		return cannon;
 	}
 
-	// The spider's plain shot (bullet3_s) with its flare and its scrolling picture.
-	static GameObject Bullet3(string name)
+	// The plain shot (bullet3_s, or the enemy's enemy_bullet3_s) with its flare and its scrolling
+	// picture.
+	static GameObject Bullet3<T>(string name) where T : Component
 	{
-		bullet3_s shot = Prefab<bullet3_s>(name);
+		T shot = Prefab<T>(name);
+		GameObject plane = Child(shot.gameObject, "plane", Vector3.zero);
+		plane.AddComponent<Renderer>();
+		Assign(shot, new Dictionary<string, GameObject> { { "plane", plane } });
 		Blanks(shot, "bullet3_flare");
-		shot.plane = Child(shot.gameObject, "plane", Vector3.zero);
-		shot.plane.AddComponent<Renderer>();
 		return shot.gameObject;
 	}
 
-	// The heavy shell (bullet5_s): two spinning spheres, flares, and its explosion.
-	static GameObject Bullet5()
+	// The heavy shell (bullet5_s, or the enemy's enemy_bullet5_s): two spinning spheres, flares,
+	// and its explosion.
+	static GameObject Bullet5<T>(string name) where T : Component
 	{
-		bullet5_s shell = Prefab<bullet5_s>("bullet5");
+		T shell = Prefab<T>(name);
 		GameObject flare = Prefab<bullet5_flare_s>("bullet5_flare").gameObject;
 		flare.AddComponent<Renderer>();
-		shell.bullet5_flare = flare;
-		shell.sphere1 = Child(shell.gameObject, "sphere1", Vector3.zero);
-		shell.sphere2 = Child(shell.gameObject, "sphere2", Vector3.zero);
 		bullet5_exp_s exp = Prefab<bullet5_exp_s>("bullet5_exp");
 		var pieces = new Dictionary<string, GameObject>();
 		foreach (string piece in new[] { "sphere1", "sphere2", "l1", "l2", "l3", "l4" })
@@ -146,9 +144,21 @@ public static partial class Scenes
 		}
 		pieces["flare"] = flare;
 		Assign(exp, pieces);
-		shell.exp = exp.gameObject;
+		Assign(shell, new Dictionary<string, GameObject> {
+			{ "bullet5_flare", flare }, { "exp", exp.gameObject },
+			{ "sphere1", Child(shell.gameObject, "sphere1", Vector3.zero) },
+			{ "sphere2", Child(shell.gameObject, "sphere2", Vector3.zero) } });
 		Blanks(shell, "sound_exp");
 		return shell.gameObject;
+	}
+
+	// The rocket (cannon4_rocket_s, or the enemy's enemy_cannon4_rocket_s) with its flare and
+	// explosion.
+	static GameObject Rocket<T>(string name) where T : Component
+	{
+		T rocket = Prefab<T>(name);
+		Blanks(rocket, "bullet1_flare", "exp", "sound_exp");
+		return rocket.gameObject;
 	}
 
 	// Fills a script's public GameObject fields from objects keyed by field name.
