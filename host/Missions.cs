@@ -83,6 +83,7 @@ public static partial class Scenes
 		o.AddComponent<Rigidbody>();
 		o.AddComponent<Animation>();
 		worker.hp = 100;
+		worker.cost = 200;
 		worker.under_obj = Marker();
 		worker.under_obj_size = 12;
 		worker.ef = Child(o, "ef", new Vector3(0, 2, 4));
@@ -115,7 +116,7 @@ public static partial class Scenes
 
 	static GameObject MinePrefab()
 	{
-		mine_s mine = Prefab<mine_s>("mine");
+		mine_s mine = Prefab<mine_s>("mine", "for_allow");
 		Body(mine.gameObject, new Vector3(14, 8, 14));
 		return mine.gameObject;
 	}

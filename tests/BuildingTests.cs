@@ -1,0 +1,215 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+// Stands in for an enemy building or robot: it takes the radar's message.
+public class Seen : MonoBehaviour
+{
+	public int on_map;
+	void on_minimap() { on_map = 1; }
+}
+
+public class BuildingTests
+{
+	// The worker's build buttons, by slot in the row: nest, smeltery, plant, power plant, repair,
+	// radar. Their centres in pointer coordinates on a 1280x720 screen.
+	public const int Nest = 0, Smeltery = 1, Plant = 2, Electro = 3, Repair = 4, Radar = 5;
+	static float ButtonX(int slot) { return 1280 * (0.3440003f + 0.051f * slot + 0.0255f); }
+	const float ButtonY = 720 - 720 * (0.668f + 0.046f);
+	// Free ground beside the base, 50 units clear of the nest, the worker and the mine.
+	public static readonly Vector3 Free = Scenes.Base + new Vector3(-60, 0, 60);
+
+	static base_vars_s Vars { get { return GameObject.Find("base_vars").GetComponent<base_vars_s>(); } }
+
+	// A mission scene; from mission 3 on, an enemy building stands far off so the goal is not met.
+	public static Game Mission(int n)
+	{
+		var game = new Game("scene" + n, 0);
+		if (n >= 3) Scenes.Add<Seen>(Scenes.Make("enemy_camp", new Vector3(1600, 0, 1600), "enemy_building"));
+		game.Player.Frames(6);
+		return game;
+	}
+
+	// Selects the scene's worker and waits until its buttons take clicks.
+	public static void SelectWorker(Game game)
+	{
+		game.Click(GameObject.Find("worker"));
+		game.Player.Frames(8);
+	}
+
+	public static void Press(Game game, int slot)
+	{
+		game.Player.Click(ButtonX(slot), ButtonY);
+	}
+
+	// Orders a building with the button in that slot, places its site on free ground and waits
+	// until the worker has built it.
+	public static GameObject Build(Game game, int slot, string name)
+	{
+		SelectWorker(game);
+		Press(game, slot);
+		game.Player.Frames(2);
+		Vector3 p = Game.OnScreen(Free);
+		game.Player.Click(p.x, p.y);
+		for (int i = 0; i < 100 && game.Find(name) == null; i++) game.Player.Frames(10);
+		return game.Find(name);
+	}
+
+	[Fact]
+	public void BuildButtonsShowTooltipsAndNeedMoney()
+	{
+		using (var game = new Game("scene1"))
+		{
+			SelectWorker(game);
+			Assert.Equal(6, GameObject.FindGameObjectsWithTag("worker_buttons").Length);
+			game.Player.Mouse(ButtonX(Smeltery), ButtonY);
+			game.Player.Frames(1);
+			Assert.True(game.Shows("-SMELTERY-\\nAllows melting uranium and receive money\\nCost: 600"));
+			Vars.money = 499;
+			Press(game, Nest);
+			Assert.True(game.Shows("\"Not enough uranium!\""));
+			Assert.Equal(499, Vars.money);
+			Assert.Empty(GameObject.FindGameObjectsWithTag("before_build"));
+		}
+	}
+
+	[Fact]
+	public void LockedButtonsFollowTheMissionAndDoNothing()
+	{
+		string[] locked = { "plant", "electro", "repair", "radar" };
+		for (int n = 1; n <= 5; n++)
+			using (var game = Mission(n))
+			{
+				SelectWorker(game);
+				string[] drawn = locked.Where(b => game.Shows("button_" + b + "_s.lock")).ToArray();
+				Assert.Equal(locked.Skip(n - 1).ToArray(), drawn);
+				if (n > 1) continue;
+				game.Player.Mouse(ButtonX(Plant), ButtonY);
+				game.Player.Frames(1);
+				Assert.False(game.Shows("SPIDER PLANT"));
+				Press(game, Plant);
+				Assert.Equal(1000, Vars.money);
+				Assert.Empty(GameObject.FindGameObjectsWithTag("before_build"));
+			}
+	}
+
+	[Fact]
+	public void SiteFollowsThePointerKeepsDistanceAndGrowsIntoTheBuilding()
+	{
+		using (var game = new Game("scene1"))
+		{
+			SelectWorker(game);
+			Press(game, Smeltery);
+			game.Player.Frames(2);
+			Assert.Equal(400, Vars.money);
+			GameObject site = GameObject.FindGameObjectsWithTag("before_build").Single();
+			Vector3 near = Game.OnScreen(game.Find("nest").transform.position + new Vector3(0, 0, 30));
+			game.Player.Mouse(near.x, near.y);
+			game.Player.Frames(1);
+			Assert.Equal(Color.red, site.renderer.material.color);
+			game.Player.Click(near.x, near.y);
+			Assert.True(game.Shows("\"KEEP DISTANCE!\""));
+			Assert.Equal("before_build", site.tag);
+			Vector3 free = Game.OnScreen(Free);
+			game.Player.Mouse(free.x, free.y);
+			game.Player.Frames(1);
+			Assert.Equal(Color.white, site.renderer.material.color);
+			Assert.Equal(Free.x, site.transform.position.x, 0);
+			Assert.Equal(Free.z, site.transform.position.z, 0);
+			game.Player.Click(free.x, free.y);
+			Assert.Equal("Player", site.tag);
+			game.Player.Frames(350);
+			Assert.Null(game.Find("worker"));
+			Assert.True(site.transform.localScale.y < 1);
+			game.Player.Frames(400);
+			Assert.True(site == null);
+			GameObject smeltery = game.Find("smeltery");
+			Assert.Equal("smeltery", smeltery.tag);
+			Assert.Equal(Free.x, smeltery.transform.position.x, 0);
+		}
+	}
+
+	[Fact]
+	public void RightClickCancelsTheSiteAndRefunds()
+	{
+		using (var game = new Game("scene1"))
+		{
+			SelectWorker(game);
+			Press(game, Nest);
+			game.Player.Frames(2);
+			Assert.Equal(500, Vars.money);
+			Vector3 free = Game.OnScreen(Free);
+			game.Player.Click(free.x, free.y, 1);
+			Assert.Equal(1000, Vars.money);
+			Assert.Empty(GameObject.FindGameObjectsWithTag("before_build"));
+			Assert.Equal(0, game.Find("gui_drawer").GetComponent<cursor_s>().before_build);
+		}
+	}
+
+	[Fact]
+	public void PowerPlantsSpeedUpHealingUpToFive()
+	{
+		using (var game = Mission(3))
+		{
+			GameObject first = Build(game, Electro, "electro");
+			Assert.Equal(300, Vars.money);
+			var plant = first.GetComponent<electro_s>();
+			var nest = game.Find("nest").GetComponent<nest_s>();
+			Assert.Equal(1, nest.electro_count);
+			GameObject second = Scenes.Place(Scenes.ElectroPrefab(), Scenes.Base + new Vector3(60, 0, -60));
+			game.Player.Frames(1);
+			Assert.Equal(2, nest.electro_count);
+			plant.hp = 900;
+			game.Player.Frames(10);
+			Assert.Equal(901, plant.hp, 3);
+			second.GetComponent<electro_s>().hp = 0;
+			game.Player.Frames(1);
+			Assert.Equal(1, nest.electro_count);
+			Assert.Equal(1, plant.electro_count);
+			for (int i = 0; i < 6; i++) first.SendMessage("up_electro");
+			plant.hp = 900;
+			game.Player.Frames(4);
+			Assert.Equal(901, plant.hp, 3);
+		}
+	}
+
+	[Fact]
+	public void RadarClearsTheFogAndShowsTheEnemyOnTheMinimap()
+	{
+		using (var game = Mission(5))
+		{
+			Scenes.Make("fog", new Vector3(1000, 30, 1000), "fog");
+			Seen robot = Scenes.Add<Seen>(Scenes.Make("robot", new Vector3(1500, 0, 1500), "enemy"));
+			Assert.NotNull(Build(game, Radar, "radar"));
+			game.Player.Frames(1);
+			Assert.Empty(GameObject.FindGameObjectsWithTag("fog"));
+			Assert.Equal(1, game.Find("enemy_camp").GetComponent<Seen>().on_map);
+			Assert.Equal(1, robot.on_map);
+		}
+	}
+
+	[Fact]
+	public void RepairStationTakesADamagedWorkerInAndGivesItBack()
+	{
+		using (var game = Mission(4))
+		{
+			Vars.money = 1500;
+			GameObject station = Build(game, Repair, "repair");
+			Assert.Equal(300, Vars.money);
+			GameObject template = game.Find("nest").GetComponent<nest_s>().worker;
+			var worker = Scenes.Place(template, station.transform.position + new Vector3(20, 0, 0)).GetComponent<worker_s>();
+			game.Player.Frames(1);
+			worker.hp = 40;
+			worker.curr_res = 35;
+			game.Player.Frames(150);
+			Assert.Null(game.Find("worker"));
+			Assert.Equal(300 - 67, Vars.money);
+			game.Player.Frames(100);
+			var back = game.Find("worker").GetComponent<worker_s>();
+			Assert.Equal(35, back.curr_res);
+			Assert.Equal(100, back.hp);
+			Vector3 d = back.transform.position - station.transform.position;
+			Assert.Equal(30, new Vector2(d.x, d.z).magnitude, 1);
+		}
+	}
+}
