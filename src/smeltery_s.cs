@@ -196,6 +196,7 @@ public int place_free = 1;
 						worker_s.rot_time = 2;
 						
 						worker_s.go_to_smeltery = 1;
+						worker_s.click_on_enemy = 1;
 						// The worker keeps a reference to this smeltery so it knows where to
 						// unload.
 						worker_s.smeltery_s = gameObject.GetComponent("smeltery_s") as smeltery_s;
