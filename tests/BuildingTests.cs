@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 
 // Stands in for an enemy building or robot: it takes the radar's message.
-public class Seen : MonoBehaviour
+public class RadarTarget : MonoBehaviour
 {
 	public int on_map;
 	void on_minimap() { on_map = 1; }
@@ -25,7 +25,7 @@ public class BuildingTests
 	public static Game Mission(int n)
 	{
 		var game = new Game("scene" + n, 0);
-		if (n >= 3) Scenes.Add<Seen>(Scenes.Make("enemy_camp", new Vector3(1600, 0, 1600), "enemy_building"));
+		if (n >= 3) Scenes.Add<RadarTarget>(Scenes.Make("enemy_camp", new Vector3(1600, 0, 1600), "enemy_building"));
 		game.Player.Frames(6);
 		return game;
 	}
@@ -179,11 +179,11 @@ public class BuildingTests
 		using (var game = Mission(5))
 		{
 			Scenes.Make("fog", new Vector3(1000, 30, 1000), "fog");
-			Seen robot = Scenes.Add<Seen>(Scenes.Make("robot", new Vector3(1500, 0, 1500), "enemy"));
+			RadarTarget robot = Scenes.Add<RadarTarget>(Scenes.Make("robot", new Vector3(1500, 0, 1500), "enemy"));
 			Assert.NotNull(Build(game, Radar, "radar"));
 			game.Player.Frames(1);
 			Assert.Empty(GameObject.FindGameObjectsWithTag("fog"));
-			Assert.Equal(1, game.Find("enemy_camp").GetComponent<Seen>().on_map);
+			Assert.Equal(1, game.Find("enemy_camp").GetComponent<RadarTarget>().on_map);
 			Assert.Equal(1, robot.on_map);
 		}
 	}
