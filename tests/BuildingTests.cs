@@ -2,13 +2,6 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Stands in for an enemy building or robot: it takes the radar's message.
-public class RadarTarget : MonoBehaviour
-{
-	public int on_map;
-	void on_minimap() { on_map = 1; }
-}
-
 public class BuildingTests
 {
 	// The worker's build buttons, by slot in the row: nest, smeltery, plant, power plant, repair,
@@ -20,15 +13,6 @@ public class BuildingTests
 	public static readonly Vector3 Free = Scenes.Base + new Vector3(-60, 0, 60);
 
 	static base_vars_s Vars { get { return GameObject.Find("base_vars").GetComponent<base_vars_s>(); } }
-
-	// A mission scene; from mission 3 on, an enemy building stands far off so the goal is not met.
-	public static Game Mission(int n)
-	{
-		var game = new Game("scene" + n, 0);
-		if (n >= 3) Scenes.Add<RadarTarget>(Scenes.Make("enemy_camp", new Vector3(1600, 0, 1600), "enemy_building"));
-		game.Player.Frames(6);
-		return game;
-	}
 
 	// Selects the scene's worker and waits until its buttons take clicks.
 	public static void SelectWorker(Game game)
@@ -78,7 +62,7 @@ public class BuildingTests
 	{
 		string[] locked = { "plant", "electro", "repair", "radar" };
 		for (int n = 1; n <= 5; n++)
-			using (var game = Mission(n))
+			using (var game = new Game("scene" + n))
 			{
 				SelectWorker(game);
 				string[] drawn = locked.Where(b => game.Shows("button_" + b + "_s.lock")).ToArray();
@@ -149,7 +133,7 @@ public class BuildingTests
 	[Fact]
 	public void PowerPlantsSpeedUpHealingUpToFive()
 	{
-		using (var game = Mission(3))
+		using (var game = new Game("scene3"))
 		{
 			GameObject first = Build(game, Electro, "electro");
 			Assert.Equal(300, Vars.money);
@@ -176,22 +160,23 @@ public class BuildingTests
 	[Fact]
 	public void RadarClearsTheFogAndShowsTheEnemyOnTheMinimap()
 	{
-		using (var game = Mission(5))
+		using (var game = new Game("scene5"))
 		{
-			Scenes.Make("fog", new Vector3(1000, 30, 1000), "fog");
-			RadarTarget robot = Scenes.Add<RadarTarget>(Scenes.Make("robot", new Vector3(1500, 0, 1500), "enemy"));
+			Assert.NotEmpty(GameObject.FindGameObjectsWithTag("fog"));
+			Assert.False(game.Shows("enemy_plant_s.on_map"));
 			Assert.NotNull(Build(game, Radar, "radar"));
 			game.Player.Frames(1);
 			Assert.Empty(GameObject.FindGameObjectsWithTag("fog"));
-			Assert.Equal(1, game.Find("enemy_camp").GetComponent<RadarTarget>().on_map);
-			Assert.Equal(1, robot.on_map);
+			Assert.True(game.Shows("enemy_plant_s.on_map"));
+			Assert.True(game.Shows("enemy_electro_s.on_map"));
+			Assert.True(game.Shows("enemy_s.on_map"));
 		}
 	}
 
 	[Fact]
 	public void RepairStationTakesADamagedWorkerInAndGivesItBack()
 	{
-		using (var game = Mission(4))
+		using (var game = new Game("scene4"))
 		{
 			Vars.money = 1500;
 			GameObject station = Build(game, Repair, "repair");

@@ -88,10 +88,8 @@ public class FactoryTests
 	public void HighTiersStayLockedUntilTheirMission()
 	{
 		for (int mission = 2; mission <= 5; mission++)
-			using (var game = new Game("scene" + mission, 0))
+			using (var game = new Game("scene" + mission))
 			{
-				// Missions 3-5 are won when no enemy building is left.
-				Scenes.Make("enemy_camp", new Vector3(1500, 0, 1500), "enemy_building");
 				plant_s plant = Plant(game);
 				Open(game, plant);
 				game.Player.Click(LegSlotX, LegSlotY);
