@@ -25,24 +25,14 @@ public static partial class Scenes
 		enemy_plant_s attackers = EnemyPlant(at + new Vector3(60, 0, 40), enemy, power);
 		attackers.enemy_rel = 1500;
 		attackers.attack_awaiting = 3000;
-		enemy_electro_s electro = Add<enemy_electro_s>(Make("enemy_electro", at + new Vector3(-60, 0, 40), "enemy_building"));
-		Body(electro.gameObject, new Vector3(16, 14, 16));
-		electro.under_obj = Marker();
-		electro.under_obj_size = 20;
-		electro.exp = Blank("exp");
-		electro.sound_exp = Blank("sound_exp");
+		Place(Building<enemy_electro_s>("enemy_electro", "enemy_building", new Vector3(16, 14, 16), 20).gameObject, at + new Vector3(-60, 0, 40));
 	}
 
 	static enemy_plant_s EnemyPlant(Vector3 at, GameObject enemy, int power)
 	{
-		enemy_plant_s plant = Add<enemy_plant_s>(Make("enemy_plant", at, "enemy_building"));
-		Body(plant.gameObject, new Vector3(24, 14, 24));
+		enemy_plant_s plant = Place(Building<enemy_plant_s>("enemy_plant", "enemy_building", new Vector3(24, 14, 24), 25).gameObject, at).GetComponent<enemy_plant_s>();
 		plant.enemy = enemy;
 		plant.enemy_power = power;
-		plant.under_obj = Marker();
-		plant.under_obj_size = 25;
-		plant.exp = Blank("exp");
-		plant.sound_exp = Blank("sound_exp");
 		return plant;
 	}
 

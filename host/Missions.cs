@@ -98,19 +98,11 @@ public static partial class Scenes
 
 	static GameObject NestPrefab(GameObject worker)
 	{
-		nest_s nest = Prefab<nest_s>("nest", "building");
-		Body(nest.gameObject, new Vector3(20, 12, 20));
-		nest.under_obj = Marker();
-		nest.under_obj_size = 25;
+		nest_s nest = Building<nest_s>("nest", "building", new Vector3(20, 12, 20), 25);
 		nest.worker = worker;
 		worker_buy_s buy = Prefab<worker_buy_s>("worker_buy");
 		buy.sound_select = Blank("sound_select");
 		nest.button = buy.gameObject;
-		nest.sound_unit = Blank("sound_unit");
-		nest.sound_constr = Blank("sound_constr");
-		nest.sound_select = Blank("sound_select");
-		nest.sound_exp = Blank("sound_exp");
-		nest.exp = Blank("exp");
 		return nest.gameObject;
 	}
 

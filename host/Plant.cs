@@ -10,11 +10,7 @@ public static partial class Scenes
 	// The plant a worker builds (plant_on_button_s.plant); tests place it with Place.
 	public static GameObject PlantPrefab()
 	{
-		plant_s plant = Prefab<plant_s>("plant", "building");
-		Body(plant.gameObject, new Vector3(24, 14, 24));
-		plant.under_obj = Marker();
-		plant.under_obj_size = 30;
-		Blanks(plant, "sound_constr", "sound_select", "sound_unit", "sound_exp", "exp");
+		plant_s plant = Building<plant_s>("plant", "building", new Vector3(24, 14, 24), 30);
 
 		// The six choices of a slot's row, shared by all eight slots.
 		var parts = new Dictionary<string, GameObject>();
