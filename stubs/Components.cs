@@ -110,7 +110,7 @@ namespace UnityEngine
 	public class Material : Object
 	{
 		public Color color = Color.white;
-		public Vector2 mainTextureOffset = Vector2.zero;
+		public Vector2 mainTextureOffset;
 		public Dictionary<string, Color> colors = new Dictionary<string, Color>();
 		public void SetColor(string property, Color value)
 		{
@@ -187,13 +187,10 @@ namespace UnityEngine
 		public bool emit = true;
 	}
 
-	public class Texture : Object
-	{
-		public int width, height;
-	}
+	public class Texture : Object { }
 
 	public class Texture2D : Texture
 	{
-		public Texture2D(int width, int height) { this.width = width; this.height = height; }
+		public Texture2D(int width, int height) { }
 	}
 }

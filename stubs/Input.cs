@@ -191,7 +191,7 @@ namespace UnityEngine
 		{
 			Vector3 a = matrix.MultiplyPoint(new Vector3(rect.x, rect.y, 0));
 			Vector3 b = matrix.MultiplyPoint(new Vector3(rect.xMax, rect.yMax, 0));
-			Engine.drawn.Add(new GuiItem(kind, text, new Rect(a.x, a.y, b.x - a.x, b.y - a.y), color, depth));
+			Engine.drawn.Add(new GuiItem(kind, text, new Rect(a.x, a.y, b.x - a.x, b.y - a.y), color));
 		}
 	}
 
@@ -210,10 +210,9 @@ namespace UnityEngine
 		public readonly string kind, text;
 		public readonly Rect rect;
 		public readonly Color color;
-		public readonly int depth;
-		public GuiItem(string kind, string text, Rect rect, Color color, int depth)
+		public GuiItem(string kind, string text, Rect rect, Color color)
 		{
-			this.kind = kind; this.text = text; this.rect = rect; this.color = color; this.depth = depth;
+			this.kind = kind; this.text = text; this.rect = rect; this.color = color;
 		}
 		public override string ToString()
 		{

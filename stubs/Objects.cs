@@ -1,7 +1,6 @@
 // Stand-in for the engine: objects, game objects, components, behaviours and transforms, with
 // Instantiate (the whole hierarchy cloned) and deferred Destroy.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Reflection;
 
@@ -221,7 +220,7 @@ namespace UnityEngine
 		public static void print(object message) { Debug.Log(message); }
 	}
 
-	public class Transform : Component, IEnumerable
+	public class Transform : Component
 	{
 		Transform parentTransform;
 		readonly List<Transform> children = new List<Transform>();
@@ -230,9 +229,6 @@ namespace UnityEngine
 		public Vector3 localScale = Vector3.one;
 
 		internal List<Transform> Children() { return children.FindAll(c => !c.gameObject.destroyed); }
-		public IEnumerator GetEnumerator() { return Children().GetEnumerator(); }
-		public int childCount { get { return Children().Count; } }
-		public Transform GetChild(int i) { return Children()[i]; }
 		public Transform Find(string childName) { return Children().Find(c => c.name == childName); }
 
 		public Transform parent
@@ -264,7 +260,6 @@ namespace UnityEngine
 			set { localRotation = parentTransform == null ? value : Quaternion.Inverse(parentTransform.rotation) * value; }
 		}
 		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
-		public Vector3 localEulerAngles { get { return localRotation.eulerAngles; } set { localRotation = Quaternion.Euler(value); } }
 
 		public Vector3 TransformPoint(Vector3 p) { return position + rotation * Vector3.Scale(lossyScale, p); }
 		public Vector3 InverseTransformPoint(Vector3 p)
@@ -272,11 +267,9 @@ namespace UnityEngine
 			Vector3 local = Quaternion.Inverse(rotation) * (p - position), s = lossyScale;
 			return new Vector3(local.x / s.x, local.y / s.y, local.z / s.z);
 		}
-		public Vector3 TransformDirection(Vector3 d) { return rotation * d; }
 
 		public Vector3 forward { get { return rotation * Vector3.forward; } }
 		public Vector3 right { get { return rotation * Vector3.right; } }
-		public Vector3 up { get { return rotation * Vector3.up; } }
 
 		public void Rotate(float x, float y, float z) { localRotation = localRotation * Quaternion.Euler(x, y, z); }
 		public void Rotate(Vector3 euler) { Rotate(euler.x, euler.y, euler.z); }

@@ -90,7 +90,7 @@ public class BuildingTests
 			Vector3 near = Game.OnScreen(game.Find("nest").transform.position + new Vector3(0, 0, 30));
 			game.Player.Mouse(near.x, near.y);
 			game.Player.Frames(1);
-			Assert.Equal(Color.red, site.renderer.material.color);
+			Assert.Equal(new Color(1, 0, 0, 1), site.renderer.material.color);
 			game.Player.Click(near.x, near.y);
 			Assert.True(game.Shows("\"KEEP DISTANCE!\""));
 			Assert.Equal("before_build", site.tag);
