@@ -174,7 +174,7 @@ public class BuildingTests
 	}
 
 	[Fact]
-	public void RepairStationTakesADamagedWorkerInAndGivesItBack()
+	public void RepairStationTakesDamagedUnitsInAndGivesThemBackWithTheirState()
 	{
 		using (var game = new Game("scene4"))
 		{
@@ -195,6 +195,21 @@ public class BuildingTests
 			Assert.Equal(100, back.hp);
 			Vector3 d = back.transform.position - station.transform.position;
 			Assert.Equal(30, new Vector2(d.x, d.z).magnitude, 1);
+
+			var spider = Scenes.Place(Scenes.SpiderPrefab(), station.transform.position + new Vector3(0, 0, 20)).GetComponent<spider_s>();
+			spider.selected_body = 2;
+			spider.selected_cannon = 3;
+			spider.cost = 130;
+			game.Player.Frames(1);
+			spider.level = 2;
+			spider.curr_exp = 7;
+			spider.hp = 10;
+			for (int i = 0; i < 50 && spider != null; i++) game.Player.Frames(1);
+			Assert.Null(game.Find("spider"));
+			Assert.Equal(300 - 67 - 44, Vars.money);
+			game.Player.Frames(100);
+			var repaired = game.Find("spider").GetComponent<spider_s>();
+			Assert.Equal(new[] { 2f, 3, 2, 7, 60 }, new[] { (float)repaired.selected_body, repaired.selected_cannon, repaired.level, repaired.curr_exp, repaired.hp });
 		}
 	}
 }
