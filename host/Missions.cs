@@ -89,9 +89,7 @@ public static partial class Scenes
 		worker.ef = Child(o, "ef", new Vector3(0, 2, 4));
 		worker.ef.AddComponent<ParticleEmitter>().emit = false;
 		worker.centr = Child(o, "centr", new Vector3(0, 2, 0));
-		worker.sound_select = Blank("sound_select");
-		worker.sound_exp = Blank("sound_exp");
-		worker.exp = Blank("exp");
+		Blanks(worker, "sound_select", "sound_exp", "exp");
 		WorkerButtons(worker);
 		return o;
 	}
@@ -101,7 +99,7 @@ public static partial class Scenes
 		nest_s nest = Building<nest_s>("nest", "building", new Vector3(20, 12, 20), 25);
 		nest.worker = worker;
 		worker_buy_s buy = Prefab<worker_buy_s>("worker_buy");
-		buy.sound_select = Blank("sound_select");
+		Blanks(buy, "sound_select");
 		nest.button = buy.gameObject;
 		return nest.gameObject;
 	}

@@ -11,16 +11,18 @@ public static partial class Scenes
 		if (name == "menu") Menu();
 		else if (name == "mission_select") MissionSelect();
 		else if (name == "layout") Layout();
-		else if (name.StartsWith("mission") && name.EndsWith("_info") && Mission(name, 7) > 0) MissionInfo(Mission(name, 7));
-		else if (name.StartsWith("scene") && Mission(name, 5) > 0) MissionScene(Mission(name, 5));
-		else return false;
+		else
+		{
+			for (int n = 1; n <= 5; n++)
+			{
+				if (name == "mission" + n + "_info") MissionInfo(n);
+				else if (name == "scene" + n) MissionScene(n);
+				else continue;
+				return true;
+			}
+			return false;
+		}
 		return true;
-	}
-
-	static int Mission(string name, int at)
-	{
-		int n = name.Length > at && char.IsDigit(name[at]) ? name[at] - '0' : 0;
-		return n >= 1 && n <= 5 && name == name.Substring(0, at) + n + name.Substring(at + 1) ? n : 0;
 	}
 
 	// A new object at a point, in the scene.
