@@ -188,7 +188,7 @@ namespace UnityEngine
 		{
 			for (Type t = GetType(); t != typeof(MonoBehaviour) && t != null; t = t.BaseType)
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly))
-					if (!f.IsInitOnly && (f.Attributes & FieldAttributes.NotSerialized) == 0) f.SetValue(clone, Remap(f.GetValue(this), map));
+					if (!f.IsInitOnly) f.SetValue(clone, Remap(f.GetValue(this), map));
 		}
 
 		static object Remap(object value, Dictionary<Object, Object> map)
