@@ -75,7 +75,7 @@ namespace UnityEngine
 			var ray = new Ray(origin, direction);
 			hit = new RaycastHit();
 			float best = distance;
-			foreach (GameObject o in Engine.objects.ToArray())
+			foreach (GameObject o in Engine.objects)
 				foreach (Component c in o.components)
 				{
 					var collider = c as Collider;
