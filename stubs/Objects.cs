@@ -30,8 +30,7 @@ namespace UnityEngine
 		public override int GetHashCode() { return base.GetHashCode(); }
 		public override string ToString() { return name; }
 
-		public static void Destroy(Object o) { Engine.Destroy(o, 0); }
-		public static void Destroy(Object o, float seconds) { Engine.Destroy(o, seconds); }
+		public static void Destroy(Object o) { Engine.Destroy(o); }
 
 		public static Object[] FindObjectsOfType(Type type)
 		{
