@@ -92,8 +92,28 @@ public class Player
 	{
 		var lines = new List<string>();
 		foreach (GameObject o in Engine.SceneObjects)
-			if (tag == null || o.tag == tag) lines.Add(o.name + " [" + o.tag + "] " + o.transform.position);
+			if (tag == null || o.tag == tag) lines.Add(o.name + " [" + o.tag + "] " + o.transform.position + At(o));
 		return lines;
+	}
+
+	// Where the scene's camera shows a point of the world, in pointer coordinates, z the depth
+	// (0 without a camera).
+	public static Vector3 OnScreen(Vector3 world)
+	{
+		foreach (GameObject o in Engine.SceneObjects)
+			if (o.camera != null && o.camera.enabled)
+			{
+				Vector3 v = o.camera.WorldToViewportPoint(world);
+				return new Vector3(v.x * UnityEngine.Screen.width, v.y * UnityEngine.Screen.height, v.z);
+			}
+		return Vector3.zero;
+	}
+
+	// The point at which a click hits the object; none when it is behind the camera.
+	static string At(GameObject o)
+	{
+		Vector3 p = OnScreen(o.transform.position + new Vector3(0, 3, 0));
+		return p.z > 0 ? " at " + Math.Round(p.x) + " " + Math.Round(p.y) : "";
 	}
 
 	// Runs one command line; false when the host is to end.

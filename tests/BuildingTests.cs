@@ -33,7 +33,7 @@ public class BuildingTests
 		SelectWorker(game);
 		Press(game, slot);
 		game.Player.Frames(2);
-		Vector3 p = Game.OnScreen(Free);
+		Vector3 p = Player.OnScreen(Free);
 		game.Player.Click(p.x, p.y);
 		for (int i = 0; i < 100 && game.Find(name) == null; i++) game.Player.Frames(10);
 		return game.Find(name);
@@ -87,14 +87,14 @@ public class BuildingTests
 			game.Player.Frames(2);
 			Assert.Equal(400, Vars.money);
 			GameObject site = GameObject.FindGameObjectsWithTag("before_build").Single();
-			Vector3 near = Game.OnScreen(game.Find("nest").transform.position + new Vector3(0, 0, 30));
+			Vector3 near = Player.OnScreen(game.Find("nest").transform.position + new Vector3(0, 0, 30));
 			game.Player.Mouse(near.x, near.y);
 			game.Player.Frames(1);
 			Assert.Equal(new Color(1, 0, 0, 1), site.renderer.material.color);
 			game.Player.Click(near.x, near.y);
 			Assert.True(game.Shows("\"KEEP DISTANCE!\""));
 			Assert.Equal("before_build", site.tag);
-			Vector3 free = Game.OnScreen(Free);
+			Vector3 free = Player.OnScreen(Free);
 			game.Player.Mouse(free.x, free.y);
 			game.Player.Frames(1);
 			Assert.Equal(Color.white, site.renderer.material.color);
@@ -122,7 +122,7 @@ public class BuildingTests
 			Press(game, Nest);
 			game.Player.Frames(2);
 			Assert.Equal(500, Vars.money);
-			Vector3 free = Game.OnScreen(Free);
+			Vector3 free = Player.OnScreen(Free);
 			game.Player.Click(free.x, free.y, 1);
 			Assert.Equal(1000, Vars.money);
 			Assert.Empty(GameObject.FindGameObjectsWithTag("before_build"));

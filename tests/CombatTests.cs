@@ -43,7 +43,7 @@ public class CombatTests
 			Assert.Equal(1, first.select);
 			Assert.Equal(1, second.select);
 			Vector3 ground = Near + new Vector3(0, 0, -50);
-			Vector3 p = Game.OnScreen(ground);
+			Vector3 p = Player.OnScreen(ground);
 			game.Player.Click(p.x, p.y, 1);
 			Assert.Equal(ground.z, first.target_coord.z, 0);
 			Assert.Equal(ground.z, second.target_coord.z, 0);

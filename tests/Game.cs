@@ -41,16 +41,9 @@ public class Game : IDisposable
 	public GameObject Find(string name) { return GameObject.Find(name); }
 	public T Script<T>(string name) where T : Component { return GameObject.Find(name).GetComponent<T>(); }
 
-	// Where the camera shows a point of the world, in pointer coordinates.
-	public static Vector3 OnScreen(Vector3 world)
-	{
-		Vector3 v = GameObject.Find("camera").camera.WorldToViewportPoint(world);
-		return new Vector3(v.x * UnityEngine.Screen.width, v.y * UnityEngine.Screen.height, v.z);
-	}
-
 	public void Click(GameObject o, int button = 0)
 	{
-		Vector3 p = OnScreen(o.transform.position + new Vector3(0, 3, 0));
+		Vector3 p = Player.OnScreen(o.transform.position + new Vector3(0, 3, 0));
 		Player.Click(p.x, p.y, button);
 	}
 

@@ -11,18 +11,27 @@ public class MenuTests
 	{
 		using (var game = new Game("menu"))
 		{
-			var output = new StringWriter();
-			TextReader input = Console.In;
-			TextWriter print = Console.Out;
-			Console.SetIn(new StringReader("frames 30 # the tiles grow in\nscreen\nkey escape\nbogus\nquit\nframes 1\n"));
-			Console.SetOut(output);
-			try { Program.Main(new[] { "--screen", "640x360", "mission_select" }); }
-			finally { Console.SetIn(input); Console.SetOut(print); UnityEngine.Screen.SetResolution(1280, 720, false); }
-			string[] lines = output.ToString().Split('\n');
-			Assert.Equal("loaded mission_select", lines[0].Trim());
-			Assert.Contains("texture (5, 144, 127, 80) mission1_s.button_image", output.ToString());
-			Assert.Contains("loaded menu", output.ToString());
-			Assert.Contains("unknown command: bogus", output.ToString());
+			Func<string, string[], string> host = (commands, args) =>
+			{
+				var output = new StringWriter();
+				TextReader input = Console.In;
+				TextWriter print = Console.Out;
+				Console.SetIn(new StringReader(commands));
+				Console.SetOut(output);
+				try { Program.Main(args); }
+				finally { Console.SetIn(input); Console.SetOut(print); UnityEngine.Screen.SetResolution(1280, 720, false); }
+				return output.ToString();
+			};
+			string printed = host("frames 30 # the tiles grow in\nscreen\nkey escape\nbogus\nquit\nframes 1\n", new[] { "--screen", "640x360", "mission_select" });
+			Assert.Equal("loaded mission_select", printed.Split('\n')[0].Trim());
+			Assert.Contains("texture (5, 144, 127, 80) mission1_s.button_image", printed);
+			Assert.Contains("loaded menu", printed);
+			Assert.Contains("unknown command: bogus", printed);
+
+			// The worker's screen point from `objects`, clicked in a fresh start, selects it.
+			string worker = host("frames 10\nobjects unit\nquit\n", new[] { "scene1" }).Split('\n').First(l => l.StartsWith("worker [unit]"));
+			string point = worker.Substring(worker.IndexOf(" at ") + 4).Trim();
+			Assert.Contains("\"WORKER\"", host("frames 10\nclick " + point + "\nscreen\nquit\n", new[] { "scene1" }));
 		}
 	}
 

@@ -90,7 +90,7 @@ public class MissionTests
 			Assert.Empty(GameObject.FindGameObjectsWithTag("worker_buttons"));
 			game.Player.Click(100, 100);
 			Assert.Equal(0, first.GetComponent<worker_s>().select);
-			Vector3 a = Game.OnScreen(first.transform.position), b = Game.OnScreen(second.transform.position);
+			Vector3 a = Player.OnScreen(first.transform.position), b = Player.OnScreen(second.transform.position);
 			game.Player.Drag(a.x - 40, a.y - 40, b.x + 40, b.y + 40);
 			Assert.Equal(1, first.GetComponent<worker_s>().select);
 			Assert.Equal(1, second.GetComponent<worker_s>().select);
@@ -105,7 +105,7 @@ public class MissionTests
 			GameObject worker = GameObject.Find("worker");
 			game.Click(worker);
 			Vector3 target = worker.transform.position + new Vector3(-30, 0, -30);
-			Vector3 p = Game.OnScreen(target);
+			Vector3 p = Player.OnScreen(target);
 			game.Player.Click(p.x, p.y, 1);
 			game.Player.Frames(20);
 			Assert.Equal("anim_walk", worker.animation.playing);
@@ -135,7 +135,7 @@ public class MissionTests
 		{
 			GameObject worker = GameObject.Find("worker");
 			game.Click(worker);
-			Vector3 p = Game.OnScreen(worker.transform.position + new Vector3(0, 0, -40));
+			Vector3 p = Player.OnScreen(worker.transform.position + new Vector3(0, 0, -40));
 			game.Player.Click(p.x, p.y, 1);
 			game.Player.Frames(20);
 			game.Player.Key("escape");
