@@ -100,19 +100,19 @@ public class Player
 	// (0 without a camera).
 	public static Vector3 OnScreen(Vector3 world)
 	{
-		foreach (GameObject o in Engine.SceneObjects)
-			if (o.camera != null && o.camera.enabled)
-			{
-				Vector3 v = o.camera.WorldToViewportPoint(world);
-				return new Vector3(v.x * UnityEngine.Screen.width, v.y * UnityEngine.Screen.height, v.z);
-			}
-		return Vector3.zero;
+		Camera camera = Engine.PointerCamera;
+		if (camera == null) return Vector3.zero;
+		Vector3 v = camera.WorldToViewportPoint(world);
+		return new Vector3(v.x * UnityEngine.Screen.width, v.y * UnityEngine.Screen.height, v.z);
 	}
 
-	// The point at which a click hits the object; none when it is behind the camera.
+	// The point at which a click hits the object.
+	public static Vector3 ClickPoint(GameObject o) { return OnScreen(o.transform.position + new Vector3(0, 3, 0)); }
+
+	// The click point as `objects` prints it; none when it is behind the camera.
 	static string At(GameObject o)
 	{
-		Vector3 p = OnScreen(o.transform.position + new Vector3(0, 3, 0));
+		Vector3 p = ClickPoint(o);
 		return p.z > 0 ? " at " + Math.Round(p.x) + " " + Math.Round(p.y) : "";
 	}
 

@@ -24,7 +24,7 @@ public class EconomyTests
 			GameObject mine = game.Find("mine");
 			var worker = game.Find("worker").GetComponent<worker_s>();
 			BuildingTests.SelectWorker(game);
-			Vector3 p = Player.OnScreen(mine.transform.position + new Vector3(0, 3, 0));
+			Vector3 p = Player.ClickPoint(mine);
 			game.Player.Mouse(p.x, p.y);
 			game.Player.Frames(1);
 			Assert.True(game.Shows("\"Resource:\\n10000\""));

@@ -43,7 +43,7 @@ public class Game : IDisposable
 
 	public void Click(GameObject o, int button = 0)
 	{
-		Vector3 p = Player.OnScreen(o.transform.position + new Vector3(0, 3, 0));
+		Vector3 p = Player.ClickPoint(o);
 		Player.Click(p.x, p.y, button);
 	}
 
