@@ -105,7 +105,8 @@ void Start (){
 	}
 	
 	// Destroy takes effect at the end of the frame, so the rest of this step still runs, and the
-	// "down_electro" broadcast below still goes out from this object.
+	// "down_electro" broadcast below still goes out from this object; disabling it keeps further
+	// physics steps of the same frame from broadcasting again.
 	if( hp <= 0 )
 	{
 		cam_f_x = Mathf.Abs( my_camera.transform.position.x - transform.position.x );
@@ -121,6 +122,7 @@ void Start (){
 		}
 		Destroy( my_under_obj );
 		Destroy( gameObject );
+		enabled = false;
 		all_smeltery = GameObject.FindGameObjectsWithTag( "smeltery" );
 		all_buildings = GameObject.FindGameObjectsWithTag( "building" );
 		for( i = 0; i < all_buildings.Length; i++ )
@@ -134,11 +136,12 @@ void Start (){
 	// step, so 1000 hp comes back from 0 in 4000 steps.
 	if( hp < max_hp )
 	{
-		if( electro_count < 0 )
-			electro_count = 0;
-		if( electro_count > 5 )
-			electro_count = 5;
-		hp += electro_count / 20;
+		float heal_electro = electro_count;
+		if( heal_electro < 0 )
+			heal_electro = 0;
+		if( heal_electro > 5 )
+			heal_electro = 5;
+		hp += heal_electro / 20;
 		if( hp > max_hp )
 			hp = max_hp;
 	}

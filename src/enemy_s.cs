@@ -240,12 +240,14 @@ public class enemy_s : MonoBehaviour
 				selected_leg5 = selected_leg5 + enemy_power - 1;
 				selected_leg6 = selected_leg6 + enemy_power;
 			}
-			// In 20% of spawns, body and cannon are one tier below enemy_power; at power 0 this
-			// gives -1, which matches no body or cannon.
+			// In 20% of spawns, body and cannon are one tier below enemy_power, but never below
+			// tier 0, so every robot has a body and a cannon.
 			if(Random.value > 0.8f)
 			{
 				selected_body = selected_body + enemy_power - 1;
 				selected_cannon = selected_cannon + enemy_power - 1;
+				if(selected_body < 0) selected_body = 0;
+				if(selected_cannon < 0) selected_cannon = 0;
 			}
 			else
 			{
@@ -853,18 +855,18 @@ public class enemy_s : MonoBehaviour
 				all_enemy = GameObject.FindGameObjectsWithTag("unit");
 				all_enemy = all_enemy.Concat(GameObject.FindGameObjectsWithTag("building")).ToArray();
 				all_enemy = all_enemy.Concat(GameObject.FindGameObjectsWithTag("smeltery")).ToArray();
+				nearest_enemy = new GameObject[all_enemy.Length];
 				if(mode == "defence") {
 					i = 0;
 					while(i < all_enemy.Length)
 					{
-						// Only the first 100 matches fit in nearest_enemy; a 101st unit, building
-						// or smeltery in range would index past the array.
+						// nearest_enemy has a slot for every unit, building and smeltery found.
 						if(Vector2.Distance(new Vector2(all_enemy[i].transform.position.x,all_enemy[i].transform.position.z), new Vector2(transform.position.x,transform.position.z)) < look_rad) {nearest_enemy[(int)nearest_enemy_count] = all_enemy[i]; nearest_enemy_count = nearest_enemy_count + 1;}
 						i++;
 					}
 				}
 				// Attack mode takes every unit, building and smeltery on the map as a candidate
-				// regardless of distance, so the same 100-entry limit applies to the whole map.
+				// regardless of distance.
 				if(mode == "attack") { i = 0; while(i < all_enemy.Length) { nearest_enemy[(int)nearest_enemy_count] = all_enemy[i];  nearest_enemy_count = nearest_enemy_count + 1; i++;}}
 				int pick = 0;
 				// Ceil(Random.value * count) - 1 maps the draw onto 0..count-1; for count 4 and a

@@ -88,9 +88,9 @@ public class gui_plant_back_s : UnityEngine.MonoBehaviour
 
     public virtual void OnGUI()
     {
-        // Depth 0 is set on this panel, and GUI.depth only orders one script's OnGUI against
-        // another's. It is the same value the body slot sets.
-        UnityEngine.GUI.depth = 0;
+        // GUI.depth only orders one script's OnGUI against another's; a higher value draws
+        // behind, so this panel stays under the depth 0 slots.
+        UnityEngine.GUI.depth = 1;
         UnityEngine.GUIUtility.ScaleAroundPivot(new UnityEngine.Vector2(this.scale, this.scale), new UnityEngine.Vector2(this.x + this.width / 2, this.y + this.height / 2));
         UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(this.x, this.y, this.width, this.height), ((UnityEngine.Texture)this.button_image));
     }

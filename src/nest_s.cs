@@ -136,17 +136,18 @@ void Start (){
 				curr_under_obj_scale = 0;
 		}
 	}
-	my_under_obj.transform.position = transform.position - new Vector3( 0, 0, 0 );
+	my_under_obj.transform.position = transform.position - new Vector3( 0, 1.6f, 0 );
 	my_under_obj.transform.localScale = new Vector3( curr_under_obj_scale, curr_under_obj_scale, curr_under_obj_scale );
 
 	// Same healing as the power plant: up to 5 sources, 0.05 hp per source per step.
 	if( hp < max_hp )
 	{
-		if( electro_count < 0 )
-			electro_count = 0;
-		if( electro_count > 5 )
-			electro_count = 5;
-		hp += electro_count / 20;
+		float heal_electro = electro_count;
+		if( heal_electro < 0 )
+			heal_electro = 0;
+		if( heal_electro > 5 )
+			heal_electro = 5;
+		hp += heal_electro / 20;
 		if( hp > max_hp )
 			hp = max_hp;
 	}

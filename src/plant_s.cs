@@ -459,10 +459,11 @@ public class plant_s : MonoBehaviour
 		// Healing is electro_count/20 per step, with the count clamped to 0 to 5, so it is at most
 		// 0.25 per step. For example, three power plants give 0.15 per step.
 		if(hp < max_hp){
-			if(electro_count < 0) electro_count = 0;
-			if(electro_count > 5) electro_count = 5;
+			float heal_electro = electro_count;
+			if(heal_electro < 0) heal_electro = 0;
+			if(heal_electro > 5) heal_electro = 5;
 			
-			hp += electro_count/20;
+			hp += heal_electro/20;
 			
 			if(hp > max_hp) hp = max_hp;
 		}

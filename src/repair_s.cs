@@ -348,13 +348,14 @@ public class repair_s : MonoBehaviour {
 	if(hp< max_hp)
 	{
 	// The plant count is clamped to 0..5, giving at most 0.25 hp of regeneration per fixed step.
-	if(electro_count < 0)
-		electro_count = 0;
+	float heal_electro = electro_count;
+	if(heal_electro < 0)
+		heal_electro = 0;
 	
-	if(electro_count > 5)
-		electro_count = 5;
+	if(heal_electro > 5)
+		heal_electro = 5;
 	
-		hp+=electro_count/20;
+		hp+=heal_electro/20;
 		if(hp> max_hp)
 			hp = max_hp;
 	}	

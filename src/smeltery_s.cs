@@ -154,13 +154,14 @@ public int place_free = 1;
 	{
 	// The plant count is clamped to 0..5, so regeneration is up to 0.25 hp per step. For example,
 	// 2 plants give 0.1.
-	if(electro_count < 0)
-		electro_count = 0;
+	float heal_electro = electro_count;
+	if(heal_electro < 0)
+		heal_electro = 0;
 	
-	if(electro_count > 5)
-		electro_count = 5;
+	if(heal_electro > 5)
+		heal_electro = 5;
 	
-		hp+=electro_count/20;
+		hp+=heal_electro/20;
 		if(hp> max_hp)
 			hp = max_hp;
 	}		

@@ -1102,12 +1102,12 @@ public class spider_s : MonoBehaviour
                     nearest_enemy[i] = null;
                 all_enemy = GameObject.FindGameObjectsWithTag("enemy");
                 all_enemy = (GameObject[])RuntimeServices.AddArrays(typeof(GameObject), all_enemy, GameObject.FindGameObjectsWithTag("enemy_building"));
+                nearest_enemy = new GameObject[Extensions.get_length(all_enemy)];
                 for (i = 0; i < Extensions.get_length(all_enemy); i++)
                     if (!(Vector2.Distance(new Vector2(all_enemy[i].transform.position.x, all_enemy[i].transform.position.z), new Vector2(transform.position.x, transform.position.z)) >= look_rad))
                     {
-                        // nearest_enemy holds 100 slots and is cleared above on each search. Only
-                        // objects within look_rad on the XZ plane are stored, and height is
-                        // ignored.
+                        // nearest_enemy has a slot for every enemy found. Only objects within
+                        // look_rad on the XZ plane are stored, and height is ignored.
                         nearest_enemy[(int)nearest_enemy_count] = all_enemy[i];
                         nearest_enemy_count += 1f;
                     }

@@ -154,6 +154,16 @@ public class BuildingTests
 			plant.hp = 900;
 			game.Player.Frames(4);
 			Assert.Equal(901, plant.hp, 3);
+			// Healing while more than five plants stand keeps the tally, so plants lost later count
+			// down from it.
+			nest.SendMessage("damage", 100);
+			for (int i = 0; i < 6; i++) nest.SendMessage("up_electro");
+			game.Player.Frames(1);
+			for (int i = 0; i < 3; i++) { first.SendMessage("down_electro"); nest.SendMessage("down_electro"); }
+			Assert.Equal(4, nest.electro_count);
+			plant.hp = 900;
+			game.Player.Frames(5);
+			Assert.Equal(901, plant.hp, 3);
 		}
 	}
 

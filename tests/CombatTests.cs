@@ -90,6 +90,33 @@ public class CombatTests
 	}
 
 	[Fact]
+	public void RobotsOfTheLowestPowerStillCarryACannon()
+	{
+		using (var game = new Game("scene2"))
+		{
+			var robots = Enumerable.Range(0, 10).Select(i => Enemy(Near + new Vector3(20 * i, 0, 0), null)).ToList();
+			robots.ForEach(r => r.enemy_power = 0);
+			game.Player.Frames(2);
+			Assert.All(robots, r => Assert.NotNull(r.cannon_mesh));
+		}
+	}
+
+	[Fact]
+	public void RobotsAndSpidersFindATargetAmongMoreThanAHundred()
+	{
+		using (var game = new Game("scene2"))
+		{
+			for (int i = 0; i < 101; i++) Scenes.Make("dummy", new Vector3(100 + 5 * i, 0, 1500), "unit");
+			for (int i = 0; i < 101; i++) Scenes.Make("dummy", Near + new Vector3(-50 + i, 0, 20), "enemy");
+			enemy_s robot = Enemy(Scenes.Camp + new Vector3(0, 0, 100), "attack");
+			spider_s spider = Spider(Near, 1);
+			game.Player.Frames(55);
+			Assert.NotNull(robot.enemy);
+			Assert.NotNull(spider.enemy);
+		}
+	}
+
+	[Fact]
 	public void EnemyRobotsShootUnitsAndBuildings()
 	{
 		using (var game = new Game("scene2"))
