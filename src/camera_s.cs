@@ -3,14 +3,18 @@ using UnityEngine;
 public class camera_s : MonoBehaviour {
 	public float speed = 5;
 	public float quake = 0;
+	private Vector3 quake_shift;
 	public virtual void Start () {
 	}
 	public virtual void FixedUpdate () {
 		Vector3 pos;
 		// Each physics step offsets x and z by a random amount in [-quake, +quake]; quake drops by
-		// 0.1 per step, so set_quake(10) shakes for about 100 steps. The offsets are never undone,
-		// so the camera ends up displaced.
+		// 0.1 per step, so set_quake(10) shakes for about 100 steps. Each step first takes back the
+		// last step's offset, so the camera ends where it was.
+		transform.position=transform.position-quake_shift;
+		quake_shift=Vector3.zero;
 		if(quake>0){
+			Vector3 before=transform.position;
 			pos=transform.position;
 			pos.x=pos.x-quake;
 			transform.position=pos;
@@ -23,6 +27,7 @@ public class camera_s : MonoBehaviour {
 			pos=transform.position;
 			pos.z=pos.z+Random.value*(quake*2);
 			transform.position=pos;
+			quake_shift=transform.position-before;
 			quake-=0.1f;
 		}
 		// Pan speed grows with height: at y=50 it is 1 unit per step, at y=160 it is 3.2.

@@ -836,8 +836,10 @@ public class enemy_s : MonoBehaviour
 			step_pos.y = 2;
 			transform.position = step_pos;
 		}
-		// Speed that was cut by blocking or attacking recovers by 0.1 per step, up to max_speed.
+		// Speed that was cut by blocking or attacking recovers by 0.1 per step, up to max_speed; a
+		// boost above it wears off by the same step.
 		if(speed < max_speed) speed = speed + 0.1f;
+		if(speed > max_speed + 0.1f) speed = speed - 0.1f;
 		enemy_find_rel = enemy_find_rel + 1;
 		if(enemy_find_rel == 50)
 		{
@@ -1105,8 +1107,8 @@ public class enemy_s : MonoBehaviour
 						force_point = 1;
 						start_attack = 0;
 						// With more than two units counted by cursor_s, the destination gets up to
-						// ±10 of jitter in x and z so that units do not stack; target_coord keeps
-						// the exact point for the arrival check.
+						// ±10 of jitter in x and z so that units do not stack; target_coord takes
+						// the jittered point too, since steering heads back to it every step.
 						if(cursor_s.units_count > 2)
 						{
 							to_x = target_coord.x;
@@ -1115,6 +1117,8 @@ public class enemy_s : MonoBehaviour
 							to_x = to_x + Random.value * 20;
 							to_z = to_z - 10;
 							to_z = to_z + Random.value * 20;
+							target_coord.x = to_x;
+							target_coord.z = to_z;
 						}
 						else
 						{

@@ -160,6 +160,7 @@ public class gui_plant_body_s : UnityEngine.MonoBehaviour
             }
             if (this.activate == 1)
             {
+                this.scale = 1;
                 this.i = 0;
                 while (this.i < UnityEngine.Input.touchCount)
                 {

@@ -160,6 +160,7 @@ public class gui_plant_cannon_s : MonoBehaviour
             }
             if (activate == 1)
             {
+                scale = 1;
                 for (int i = 0; i < Input.touchCount; i++)
                 {
                     touch_x = Input.GetTouch(i).position.x;

@@ -112,6 +112,7 @@ public class pause_continue_s : MonoBehaviour
             }
             if (this.activate == 1)
             {
+                this.scale = 1f;
                 this.i = 0;
                 while (this.i < Input.touchCount)
                 {

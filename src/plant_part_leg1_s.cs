@@ -234,6 +234,9 @@ public class plant_part_leg1_s : MonoBehaviour {
                 }
             }
             if ((activate == 1)) {
+                if (time2 > 10) {
+                    scale = 1;
+                }
                 {i = 0;
                 for (; (i < Input.touchCount); ++i) {
                     touch_x = Input.GetTouch(i).position.x;

@@ -434,11 +434,11 @@ public class plant_part_leg5_s : UnityEngine.MonoBehaviour
             // Destroy is deferred until the end of the frame, so the rest of this frame's code can
             // still run on these objects.
             this.all_parts = UnityEngine.GameObject.FindGameObjectsWithTag("part_buttons");
-            this.i = 0;
-            while (this.i < this.all_parts.Length)
+            int part_i = 0;
+            while (part_i < this.all_parts.Length)
             {
-                UnityEngine.Object.Destroy(((UnityEngine.Object)this.all_parts[this.i]));
-                ++ this.i;
+                UnityEngine.Object.Destroy(((UnityEngine.Object)this.all_parts[part_i]));
+                ++ part_i;
             }
         }
     }

@@ -1087,8 +1087,10 @@ public class spider_s : MonoBehaviour
             transform.position = temp_vec;
         }
 
-        // Speed recovers by 0.1 per step after a slowdown, up to max_speed.
+        // Speed recovers by 0.1 per step after a slowdown, up to max_speed, and a boost above it
+        // wears off by the same step.
         if (!(speed >= max_speed)) speed += 0.1f;
+        if (speed > max_speed + 0.1f) speed -= 0.1f;
         enemy_find_rel++;
         // Targets are searched for only once every 50 fixed steps, and only while there is no
         // current enemy.
@@ -1386,6 +1388,8 @@ public class spider_s : MonoBehaviour
                     to_x += (UnityEngine.Random.value * 20f);
                     to_z -= 10f;
                     to_z += (UnityEngine.Random.value * 20f);
+                    target_coord.x = to_x;
+                    target_coord.z = to_z;
                 }
                 else
                 {

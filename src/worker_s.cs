@@ -913,8 +913,8 @@ public class worker_s : MonoBehaviour
 				target_coord = hitInfo.point;
 				force_point = 1;
 				// When more than two units are selected, each one aims at a random spot within ±10
-				// of the click so they don't stack up. The exact click point is still used as
-				// target_coord for the arrival check.
+				// of the click so they don't stack up. target_coord takes that spot too, since
+				// steering heads back to target_coord every step.
 				if (cursor_s.units_count <= 2)
 				{
 					to_x = target_coord.x;
@@ -928,6 +928,8 @@ public class worker_s : MonoBehaviour
 					to_z = target_coord.z;
 					to_z -= 10f;
 					to_z += UnityEngine.Random.value * 20f;
+					target_coord.x = to_x;
+					target_coord.z = to_z;
 				}
 				to_free_x = 0f;
 				to_free_z = 0f;
@@ -937,6 +939,7 @@ public class worker_s : MonoBehaviour
 			// Any right-click, even one that misses all colliders, cancels drilling and smelter
 			// delivery.
 			start_drill = 0;
+			ef.particleEmitter.emit = false;
 			// The stop distance grows with my_number so grouped units halt in rings. For example,
 			// number 2 stops 15 units away.
 			min_dist_from_coord = 1 + my_number * 7;
