@@ -31,7 +31,7 @@ public class bullet3_s : MonoBehaviour
 		i = 0;
 		while (i < 3)
 		{
-			((GameObject)Instantiate(bullet3_flare, ((Component)this).transform.position, ((Component)this).transform.rotation)).transform.localScale = ((Component)this).transform.localScale * 1f;
+			((GameObject)Instantiate(bullet3_flare, transform.position, transform.rotation)).transform.localScale = transform.localScale * 1f;
 			i++;
 		}
 	}
@@ -49,53 +49,53 @@ public class bullet3_s : MonoBehaviour
 			mainTextureOffset2.x = 0.166f;
 			plane.renderer.material.mainTextureOffset = mainTextureOffset2;
 		}
-		((Component)this).transform.Translate(Vector3.forward * speed);
+		transform.Translate(Vector3.forward * speed);
 		// The ray starts after the move, so anything within the next 5 units along forward counts
 		// as a hit.
-		ray_coll = my_ray(((Component)this).transform.position, ((Component)this).transform.forward, 5f);
+		ray_coll = my_ray(transform.position, transform.forward, 5f);
 		if (ray_coll.collider != null)
 		{
-			if (((Component)ray_coll.collider).gameObject.tag == "enemy")
+			if (ray_coll.collider.gameObject.tag == "enemy")
 			{
-				this.enemy_s = ((Component)ray_coll.collider).gameObject.GetComponent("enemy_s") as enemy_s;
+				this.enemy_s = ray_coll.collider.gameObject.GetComponent("enemy_s") as enemy_s;
 				this.enemy_s.hp -= power;
 				// The shooter becomes the enemy's target only if it has none yet, so an existing
 				// target is kept.
 				if (this.enemy_s.enemy == null && host_s != null)
 				{
-					this.enemy_s.enemy = ((Component)host_s).gameObject;
+					this.enemy_s.enemy = host_s.gameObject;
 				}
 				if (host_s != null)
 				{
-					((Component)host_s).gameObject.SendMessage("add_exp", 25);
+					host_s.gameObject.SendMessage("add_exp", 25);
 				}
 				// Destroy is deferred to the end of the frame, so the flare below can still read
 				// this transform's rotation and scale.
-				UnityEngine.Object.Destroy(((Component)this).gameObject);
-				((GameObject)Instantiate(bullet3_flare, ray_coll.point, ((Component)this).transform.rotation)).transform.localScale = ((Component)this).transform.localScale * 3f;
+				UnityEngine.Object.Destroy(gameObject);
+				((GameObject)Instantiate(bullet3_flare, ray_coll.point, transform.rotation)).transform.localScale = transform.localScale * 3f;
 			}
-			if (((Component)ray_coll.collider).gameObject.tag == "enemy_building")
+			if (ray_coll.collider.gameObject.tag == "enemy_building")
 			{
 				if (host_s != null)
 				{
-					((Component)host_s).gameObject.SendMessage("add_exp", 25);
+					host_s.gameObject.SendMessage("add_exp", 25);
 				}
-				UnityEngine.Object.Destroy(((Component)this).gameObject);
-				((GameObject)Instantiate(bullet3_flare, ray_coll.point, ((Component)this).transform.rotation)).transform.localScale = ((Component)this).transform.localScale * 3f;
-				((Component)ray_coll.collider).gameObject.SendMessage("damage", power);
+				UnityEngine.Object.Destroy(gameObject);
+				((GameObject)Instantiate(bullet3_flare, ray_coll.point, transform.rotation)).transform.localScale = transform.localScale * 3f;
+				ray_coll.collider.gameObject.SendMessage("damage", power);
 			}
 			// Terrain is matched by object name, not tag, so a renamed terrain object lets shots
 			// pass until they time out.
-			if (((Component)ray_coll.collider).gameObject.name == "Terrain")
+			if (ray_coll.collider.gameObject.name == "Terrain")
 			{
-				UnityEngine.Object.Destroy(((Component)this).gameObject);
+				UnityEngine.Object.Destroy(gameObject);
 			}
 		}
 		step++;
 		// Equality is enough because step rises by exactly one per tick.
 		if (step == 100)
 		{
-			UnityEngine.Object.Destroy(((Component)this).gameObject);
+			UnityEngine.Object.Destroy(gameObject);
 		}
 	}
 

@@ -40,24 +40,24 @@ public class bullet5_exp_s : MonoBehaviour
 		i = 0;
 		while (i < 10)
 		{
-			((GameObject)Instantiate(flare, ((Component)this).transform.position, ((Component)this).transform.rotation)).transform.localScale = ((Component)this).transform.localScale * 10f;
+			((GameObject)Instantiate(flare, transform.position, transform.rotation)).transform.localScale = transform.localScale * 10f;
 			i++;
 		}
 	}
 
 	public virtual void FixedUpdate()
 	{
-		((Component)this).transform.Rotate(5f, 5f, 5f);
+		transform.Rotate(5f, 5f, 5f);
 		sphere1.transform.Rotate(15f, 15f, 15f);
 		sphere2.transform.Rotate(-15f, -15f, -15f);
-		((Component)this).transform.localScale += new Vector3(0.2f, 0.2f, 0.2f);
+		transform.localScale += new Vector3(0.2f, 0.2f, 0.2f);
 		if (alpha > 0f)
 		{
 			alpha -= 0.07f;
 		}
 		else
 		{
-			UnityEngine.Object.Destroy(((Component)this).gameObject);
+			UnityEngine.Object.Destroy(gameObject);
 		}
 		sphere1.renderer.material.SetColor("_TintColor", new Color(1f, 1f, 1f, alpha));
 		sphere2.renderer.material.SetColor("_TintColor", new Color(1f, 1f, 1f, alpha));

@@ -18,7 +18,7 @@ public class bullet5_flare_s : MonoBehaviour
 
 	public virtual void Start()
 	{
-		((Component)this).transform.Rotate(90f, 0f, UnityEngine.Random.value * 360f);
+		transform.Rotate(90f, 0f, UnityEngine.Random.value * 360f);
 	}
 
 	public virtual void FixedUpdate()
@@ -29,13 +29,13 @@ public class bullet5_flare_s : MonoBehaviour
 		// destroyed.
 		if (rel < 15)
 		{
-			((Component)this).transform.Translate(Vector3.right * (0.04f * ((Component)this).transform.localScale.x));
-			((Component)this).renderer.material.SetColor("_TintColor", new Color(1f, 1f, 1f, alpha));
-			((Component)this).transform.localScale -= new Vector3(0.2f, 0.2f, 0.2f);
+			transform.Translate(Vector3.right * (0.04f * transform.localScale.x));
+			renderer.material.SetColor("_TintColor", new Color(1f, 1f, 1f, alpha));
+			transform.localScale -= new Vector3(0.2f, 0.2f, 0.2f);
 		}
 		else
 		{
-			UnityEngine.Object.Destroy(((Component)this).gameObject);
+			UnityEngine.Object.Destroy(gameObject);
 		}
 	}
 

@@ -45,7 +45,7 @@ public class bullet5_s : MonoBehaviour
 		i = 0;
 		while (i < 5)
 		{
-			((GameObject)Instantiate(bullet5_flare, ((Component)this).transform.position, ((Component)this).transform.rotation)).transform.localScale = ((Component)this).transform.localScale * 2f;
+			((GameObject)Instantiate(bullet5_flare, transform.position, transform.rotation)).transform.localScale = transform.localScale * 2f;
 			i++;
 		}
 	}
@@ -55,62 +55,62 @@ public class bullet5_s : MonoBehaviour
 		angle += 10;
 		sphere1.transform.rotation = Quaternion.Euler(270f, angle, 0f);
 		sphere2.transform.rotation = Quaternion.Euler(270f, -angle, 0f);
-		((Component)this).transform.Translate(Vector3.forward * speed);
-		ray_coll = my_ray(((Component)this).transform.position, ((Component)this).transform.forward, 5f);
+		transform.Translate(Vector3.forward * speed);
+		ray_coll = my_ray(transform.position, transform.forward, 5f);
 		if (ray_coll.collider != null)
 		{
-			if (((Component)ray_coll.collider).gameObject.tag == "enemy")
+			if (ray_coll.collider.gameObject.tag == "enemy")
 			{
-				this.enemy_s = ((Component)ray_coll.collider).gameObject.GetComponent("enemy_s") as enemy_s;
+				this.enemy_s = ray_coll.collider.gameObject.GetComponent("enemy_s") as enemy_s;
 				// Enemies take 10 more than power, while buildings below receive power alone.
 				this.enemy_s.hp -= power + 10f;
 				if (this.enemy_s.enemy == null && host_s != null)
 				{
-					this.enemy_s.enemy = ((Component)host_s).gameObject;
+					this.enemy_s.enemy = host_s.gameObject;
 				}
 				if (host_s != null)
 				{
-					((Component)host_s).gameObject.SendMessage("add_exp", 30);
+					host_s.gameObject.SendMessage("add_exp", 30);
 				}
 				// Position reads below still work since Destroy takes effect after this frame.
-				UnityEngine.Object.Destroy(((Component)this).gameObject);
-				((GameObject)Instantiate(exp, ray_coll.point, ((Component)this).transform.rotation)).transform.localScale = ((Component)this).transform.localScale * 0.5f;
+				UnityEngine.Object.Destroy(gameObject);
+				((GameObject)Instantiate(exp, ray_coll.point, transform.rotation)).transform.localScale = transform.localScale * 0.5f;
 				// The x window is symmetric, the z window is not: sound plays only when camera z
 				// minus impact z lies strictly between -260 and 40.
-				cam_f_x = Mathf.Abs(my_camera.transform.position.x - ((Component)this).transform.position.x);
-				cam_f_z = my_camera.transform.position.z - ((Component)this).transform.position.z;
+				cam_f_x = Mathf.Abs(my_camera.transform.position.x - transform.position.x);
+				cam_f_z = my_camera.transform.position.z - transform.position.z;
 				// my_camera must be set through set_camera before a hit, otherwise this
 				// dereference fails.
 				if (!(cam_f_x >= 200f) && !(cam_f_z <= -260f) && !(cam_f_z >= 40f))
 				{
-					Instantiate(sound_exp, ((Component)this).transform.position, Quaternion.Euler(0f, 0f, 0f));
+					Instantiate(sound_exp, transform.position, Quaternion.Euler(0f, 0f, 0f));
 				}
 			}
-			if (((Component)ray_coll.collider).gameObject.tag == "enemy_building")
+			if (ray_coll.collider.gameObject.tag == "enemy_building")
 			{
 				if (host_s != null)
 				{
-					((Component)host_s).gameObject.SendMessage("add_exp", 30);
+					host_s.gameObject.SendMessage("add_exp", 30);
 				}
-				UnityEngine.Object.Destroy(((Component)this).gameObject);
-				((GameObject)Instantiate(exp, ray_coll.point, ((Component)this).transform.rotation)).transform.localScale = ((Component)this).transform.localScale * 0.5f;
-				((Component)ray_coll.collider).gameObject.SendMessage("damage", power);
-				cam_f_x = Mathf.Abs(my_camera.transform.position.x - ((Component)this).transform.position.x);
-				cam_f_z = my_camera.transform.position.z - ((Component)this).transform.position.z;
+				UnityEngine.Object.Destroy(gameObject);
+				((GameObject)Instantiate(exp, ray_coll.point, transform.rotation)).transform.localScale = transform.localScale * 0.5f;
+				ray_coll.collider.gameObject.SendMessage("damage", power);
+				cam_f_x = Mathf.Abs(my_camera.transform.position.x - transform.position.x);
+				cam_f_z = my_camera.transform.position.z - transform.position.z;
 				if (!(cam_f_x >= 200f) && !(cam_f_z <= -260f) && !(cam_f_z >= 40f))
 				{
-					Instantiate(sound_exp, ((Component)this).transform.position, Quaternion.Euler(0f, 0f, 0f));
+					Instantiate(sound_exp, transform.position, Quaternion.Euler(0f, 0f, 0f));
 				}
 			}
-			if (((Component)ray_coll.collider).gameObject.name == "Terrain")
+			if (ray_coll.collider.gameObject.name == "Terrain")
 			{
-				UnityEngine.Object.Destroy(((Component)this).gameObject);
+				UnityEngine.Object.Destroy(gameObject);
 			}
 		}
 		step++;
 		if (step == 150)
 		{
-			UnityEngine.Object.Destroy(((Component)this).gameObject);
+			UnityEngine.Object.Destroy(gameObject);
 		}
 	}
 

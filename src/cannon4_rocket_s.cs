@@ -33,65 +33,65 @@ public class cannon4_rocket_s : MonoBehaviour
 
 	public virtual void Start()
 	{
-		((GameObject)Instantiate(bullet1_flare, ((Component)this).transform.position, ((Component)this).transform.rotation)).transform.localScale = ((Component)this).transform.localScale * 3f;
+		((GameObject)Instantiate(bullet1_flare, transform.position, transform.rotation)).transform.localScale = transform.localScale * 3f;
 	}
 
 	public virtual void FixedUpdate()
 	{
-		((Component)this).transform.Translate(Vector3.forward * speed);
-		ray_coll = my_ray(((Component)this).transform.position, ((Component)this).transform.forward, 5f);
+		transform.Translate(Vector3.forward * speed);
+		ray_coll = my_ray(transform.position, transform.forward, 5f);
 		if (ray_coll.collider != null)
 		{
-			if (((Component)ray_coll.collider).gameObject.tag == "enemy")
+			if (ray_coll.collider.gameObject.tag == "enemy")
 			{
-				this.enemy_s = ((Component)ray_coll.collider).gameObject.GetComponent("enemy_s") as enemy_s;
+				this.enemy_s = ray_coll.collider.gameObject.GetComponent("enemy_s") as enemy_s;
 				this.enemy_s.hp -= power;
 				if (this.enemy_s.enemy == null && host_s != null)
 				{
-					this.enemy_s.enemy = ((Component)host_s).gameObject;
+					this.enemy_s.enemy = host_s.gameObject;
 				}
 				if (host_s != null)
 				{
-					((Component)host_s).gameObject.SendMessage("add_exp", 30);
+					host_s.gameObject.SendMessage("add_exp", 30);
 				}
-				UnityEngine.Object.Destroy(((Component)this).gameObject);
-				((GameObject)Instantiate(exp, ray_coll.point, ((Component)this).transform.rotation)).transform.localScale = ((Component)this).transform.localScale * 6f;
+				UnityEngine.Object.Destroy(gameObject);
+				((GameObject)Instantiate(exp, ray_coll.point, transform.rotation)).transform.localScale = transform.localScale * 6f;
 				// Camera distance test decides whether the impact sound is spawned; set_camera
 				// must have been called first.
-				cam_f_x = Mathf.Abs(my_camera.transform.position.x - ((Component)this).transform.position.x);
-				cam_f_z = my_camera.transform.position.z - ((Component)this).transform.position.z;
+				cam_f_x = Mathf.Abs(my_camera.transform.position.x - transform.position.x);
+				cam_f_z = my_camera.transform.position.z - transform.position.z;
 				if (!(cam_f_x >= 200f) && !(cam_f_z <= -260f) && !(cam_f_z >= 40f))
 				{
-					Instantiate(sound_exp, ((Component)this).transform.position, Quaternion.Euler(0f, 0f, 0f));
+					Instantiate(sound_exp, transform.position, Quaternion.Euler(0f, 0f, 0f));
 				}
 			}
 			// This is a separate if, not else-if, but a tag can only match one branch, so at most
 			// one hit path runs.
-			if (((Component)ray_coll.collider).gameObject.tag == "enemy_building")
+			if (ray_coll.collider.gameObject.tag == "enemy_building")
 			{
 				if (host_s != null)
 				{
-					((Component)host_s).gameObject.SendMessage("add_exp", 30);
+					host_s.gameObject.SendMessage("add_exp", 30);
 				}
-				UnityEngine.Object.Destroy(((Component)this).gameObject);
-				((GameObject)Instantiate(exp, ray_coll.point, ((Component)this).transform.rotation)).transform.localScale = ((Component)this).transform.localScale * 6f;
-				((Component)ray_coll.collider).gameObject.SendMessage("damage", power);
-				cam_f_x = Mathf.Abs(my_camera.transform.position.x - ((Component)this).transform.position.x);
-				cam_f_z = my_camera.transform.position.z - ((Component)this).transform.position.z;
+				UnityEngine.Object.Destroy(gameObject);
+				((GameObject)Instantiate(exp, ray_coll.point, transform.rotation)).transform.localScale = transform.localScale * 6f;
+				ray_coll.collider.gameObject.SendMessage("damage", power);
+				cam_f_x = Mathf.Abs(my_camera.transform.position.x - transform.position.x);
+				cam_f_z = my_camera.transform.position.z - transform.position.z;
 				if (!(cam_f_x >= 200f) && !(cam_f_z <= -260f) && !(cam_f_z >= 40f))
 				{
-					Instantiate(sound_exp, ((Component)this).transform.position, Quaternion.Euler(0f, 0f, 0f));
+					Instantiate(sound_exp, transform.position, Quaternion.Euler(0f, 0f, 0f));
 				}
 			}
-			if (((Component)ray_coll.collider).gameObject.name == "Terrain")
+			if (ray_coll.collider.gameObject.name == "Terrain")
 			{
-				UnityEngine.Object.Destroy(((Component)this).gameObject);
+				UnityEngine.Object.Destroy(gameObject);
 			}
 		}
 		step++;
 		if (step == 100)
 		{
-			UnityEngine.Object.Destroy(((Component)this).gameObject);
+			UnityEngine.Object.Destroy(gameObject);
 		}
 	}
 

@@ -337,11 +337,11 @@ public class worker_s : MonoBehaviour
 	public virtual void Start()
 	{
 		lang = PlayerPrefs.GetString("lang");
-		((Component)this).gameObject.name = "worker";
+		gameObject.name = "worker";
 		terr_size = Terrain.activeTerrain.terrainData.size.x;
 		second_hp_scale_width = (float)Screen.width * 0.1f;
 		second_hp_scale_height = second_hp_scale_width * 0.02f;
-		y_fix = ((Component)this).transform.position.y;
+		y_fix = transform.position.y;
 		my_camera = GameObject.Find("camera");
 		exp_x = (float)Screen.width * 0.4660006f;
 		exp_y = (float)Screen.height * 0.935995f;
@@ -369,18 +369,18 @@ public class worker_s : MonoBehaviour
 		name_height = (float)Screen.height * 0.03f;
 		minimap_s = GameObject.Find("gui_drawer").GetComponent("minimap_s") as minimap_s;
 		cursor_s = GameObject.Find("gui_drawer").GetComponent("cursor_s") as cursor_s;
-		renderers = ((Component)this).gameObject.GetComponentsInChildren(typeof(Renderer));
+		renderers = gameObject.GetComponentsInChildren(typeof(Renderer));
 		// The selection ring starts at scale 0 and follows the unit each physics tick.
-		my_under_obj = (GameObject)UnityEngine.Object.Instantiate(under_obj, ((Component)this).transform.position - new Vector3(0f, 1.6f, 0f), Quaternion.Euler(0f, 0f, 0f));
+		my_under_obj = (GameObject)UnityEngine.Object.Instantiate(under_obj, transform.position - new Vector3(0f, 1.6f, 0f), Quaternion.Euler(0f, 0f, 0f));
 		my_under_obj.transform.localScale = Vector3.zero;
-		((Component)this).transform.Rotate(0f, 180f, 0f);
+		transform.Rotate(0f, 180f, 0f);
 		max_hp = hp;
 		// need_exp is half the starting HP, rounded up. For example, 150 HP gives 75.
 		need_exp = Mathf.Ceil(max_hp / 2f);
 		ray_long = 20f;
-		((Component)this).animation.AddClip(anim_walk, "anim_walk");
-		((Component)this).animation.AddClip(anim_stay, "anim_stay");
-		((Component)this).animation.CrossFade("anim_stay");
+		animation.AddClip(anim_walk, "anim_walk");
+		animation.AddClip(anim_stay, "anim_stay");
+		animation.CrossFade("anim_stay");
 		// Speed scales with the inspector HP. For example, 500 HP gives 15. This becomes the cap
 		// that recovery after bumps climbs back to.
 		speed = 10f + hp / 100f;
@@ -396,8 +396,8 @@ public class worker_s : MonoBehaviour
 			minimap_update = 0;
 			// The minimap dot is recomputed every 50 ticks. Z is flipped because screen Y grows
 			// downward.
-			me_on_minimap_x = minimap_s.map_x + (float)minimap_s.map_width * ((Component)this).transform.position.x * terr_size * 2.42E-07f;
-			me_on_minimap_y = minimap_s.map_y + (float)minimap_s.map_height * (terr_size - ((Component)this).transform.position.z) * terr_size * 2.4E-07f;
+			me_on_minimap_x = minimap_s.map_x + (float)minimap_s.map_width * transform.position.x * terr_size * 2.42E-07f;
+			me_on_minimap_y = minimap_s.map_y + (float)minimap_s.map_height * (terr_size - transform.position.z) * terr_size * 2.4E-07f;
 		}
 		// The world-to-viewport projection runs only every 31 ticks to decide visibility. On other
 		// ticks, a zeroed coord forces the projection to be recomputed for a visible unit, so the
@@ -407,7 +407,7 @@ public class worker_s : MonoBehaviour
 		if (second_hp_rel > 30)
 		{
 			second_hp_rel = 0;
-			second_hp_scale_coord = my_camera.camera.WorldToViewportPoint(((Component)this).transform.position);
+			second_hp_scale_coord = my_camera.camera.WorldToViewportPoint(transform.position);
 			if (second_hp_scale_coord.x > 0f && second_hp_scale_coord.x < 1f && second_hp_scale_coord.y > 0f && second_hp_scale_coord.y < 1f)
 			{
 				show_second_scale = 1;
@@ -421,7 +421,7 @@ public class worker_s : MonoBehaviour
 		{
 			if (second_hp_scale_coord == Vector3.zero)
 			{
-				second_hp_scale_coord = my_camera.camera.WorldToViewportPoint(((Component)this).transform.position);
+				second_hp_scale_coord = my_camera.camera.WorldToViewportPoint(transform.position);
 			}
 			second_hp_scale_coord.x *= Screen.width;
 			second_hp_scale_coord.x -= second_hp_scale_width / 2f;
@@ -454,27 +454,27 @@ public class worker_s : MonoBehaviour
 				{
 					in_unload = 0;
 					smeltery_s.place_free = 1;
-					Physics.IgnoreCollision(((Component)this).gameObject.collider, ((Component)smeltery_s).gameObject.collider, false);
+					Physics.IgnoreCollision(gameObject.collider, smeltery_s.gameObject.collider, false);
 					Vector3 vector = default(Vector3);
 					// Cos and Sin take radians, so multiplying by 360 only spreads the angle over
 					// several turns. Any value still gives a point on the 30-unit circle.
 					float num2 = UnityEngine.Random.value * 360f;
-					vector = ((Component)smeltery_s).transform.position;
+					vector = smeltery_s.transform.position;
 					vector.x += Mathf.Cos(num2) * 30f;
 					vector.z += Mathf.Sin(num2) * 30f;
-					((Component)this).transform.position = vector;
+					transform.position = vector;
 					smeltery_s = null;
 					// The unit returns to the last mine it was sent to, but only if that mine
 					// still holds ore. force_point and a minimum distance of 0 make it walk right
 					// up to the mine.
-					if ((UnityEngine.Object)selected_mine != (UnityEngine.Object)null)
+					if (selected_mine != null)
 					{
 						mine_s = (mine_s)selected_mine.GetComponent("mine_s");
 						if (mine_s.res > 0)
 						{
 							move = 1;
-							target_coord.x = ((Component)mine_s).transform.position.x;
-							target_coord.z = ((Component)mine_s).transform.position.z;
+							target_coord.x = mine_s.transform.position.x;
+							target_coord.z = mine_s.transform.position.z;
 							force_point = 1;
 							to_free_x = 0f;
 							to_free_z = 0f;
@@ -488,18 +488,18 @@ public class worker_s : MonoBehaviour
 				}
 				// This branch also fires after a normal finish, because smeltery_s was just set to
 				// null. It covers a smelter that vanished mid-unload as well.
-				if ((UnityEngine.Object)smeltery_s == (UnityEngine.Object)null)
+				if (smeltery_s == null)
 				{
 					in_unload = 0;
-					((Component)this).animation.CrossFade("anim_stay");
+					animation.CrossFade("anim_stay");
 				}
 			}
 		}
-		if ((UnityEngine.Object)smeltery_s != (UnityEngine.Object)null)
+		if (smeltery_s != null)
 		{
 			// Docking happens only while heading to a smelter and within 30 units of it on the XZ
 			// plane. Height is ignored, so the terrain cannot block the check.
-			if (go_to_smeltery == 1 && !(Vector2.Distance(new Vector2(((Component)this).transform.position.x, ((Component)this).transform.position.z), new Vector2(((Component)smeltery_s).transform.position.x, ((Component)smeltery_s).transform.position.z)) >= 30f))
+			if (go_to_smeltery == 1 && !(Vector2.Distance(new Vector2(transform.position.x, transform.position.z), new Vector2(smeltery_s.transform.position.x, smeltery_s.transform.position.z)) >= 30f))
 			{
 				// place_free acts as a single-occupant lock on the smelter's worker point. It is
 				// claimed here and released when unloading ends or when this unit dies while
@@ -510,11 +510,11 @@ public class worker_s : MonoBehaviour
 					// Collision with the smelter is switched off before the unit is snapped onto
 					// worker_point, which lies inside the smelter's collider. Otherwise physics
 					// would push the unit back out.
-					Physics.IgnoreCollision(((Component)this).gameObject.collider, ((Component)smeltery_s).gameObject.collider);
-					((Component)this).transform.position = new Vector3(smeltery_s.worker_point.transform.position.x, ((Component)this).transform.position.y, ((Component)this).transform.position.z);
-					((Component)this).transform.position = new Vector3(((Component)this).transform.position.x, ((Component)this).transform.position.y, smeltery_s.worker_point.transform.position.z);
+					Physics.IgnoreCollision(gameObject.collider, smeltery_s.gameObject.collider);
+					transform.position = new Vector3(smeltery_s.worker_point.transform.position.x, transform.position.y, transform.position.z);
+					transform.position = new Vector3(transform.position.x, transform.position.y, smeltery_s.worker_point.transform.position.z);
 					move = 0;
-					((Component)this).transform.rotation = Quaternion.Euler(0f, 0f, 0f);
+					transform.rotation = Quaternion.Euler(0f, 0f, 0f);
 					in_unload = 1;
 				}
 				else if (in_unload == 0)
@@ -526,18 +526,18 @@ public class worker_s : MonoBehaviour
 					// This maps Random.value in [0,1] onto an index in [-1, n-1]. For example,
 					// with n=3 and a value of 0.5, Ceil(1.5)-1 gives 1. A value of exactly 0
 					// yields -1, which matches no index in the loop that follows.
-					random_smeltery = (int)(Mathf.Ceil(UnityEngine.Random.value * (float)Extensions.get_length((Array)all_smeltery)) - 1f);
-					for (i = 0; i < Extensions.get_length((Array)all_smeltery); i++)
+					random_smeltery = (int)(Mathf.Ceil(UnityEngine.Random.value * (float)Extensions.get_length(all_smeltery)) - 1f);
+					for (i = 0; i < Extensions.get_length(all_smeltery); i++)
 					{
 						if (i == random_smeltery)
 						{
 							smeltery_s = (smeltery_s)all_smeltery[i].GetComponent("smeltery_s");
 						}
 					}
-					if ((UnityEngine.Object)smeltery_s != (UnityEngine.Object)null)
+					if (smeltery_s != null)
 					{
-						target_coord.x = ((Component)smeltery_s).transform.position.x;
-						target_coord.z = ((Component)smeltery_s).transform.position.z;
+						target_coord.x = smeltery_s.transform.position.x;
+						target_coord.z = smeltery_s.transform.position.z;
 						move = 1;
 						rot_time = 2f;
 						go_to_smeltery = 1;
@@ -548,8 +548,8 @@ public class worker_s : MonoBehaviour
 		else if (go_to_smeltery == 1)
 		{
 			go_to_smeltery = 0;
-			target_coord.x = ((Component)this).transform.position.x;
-			target_coord.z = ((Component)this).transform.position.z;
+			target_coord.x = transform.position.x;
+			target_coord.z = transform.position.z;
 			to_free_x = 0f;
 			to_free_z = 0f;
 			force_point = 1;
@@ -561,7 +561,7 @@ public class worker_s : MonoBehaviour
 		if (step < 50)
 		{
 			int num3 = 2;
-			((Component)this).transform.position = new Vector3(((Component)this).transform.position.x, num3, ((Component)this).transform.position.z);
+			transform.position = new Vector3(transform.position.x, num3, transform.position.z);
 		}
 		// After a bump sets speed to 0, it recovers by 0.1 per tick. For example, reaching a
 		// max_speed of 20 takes 200 ticks.
@@ -569,7 +569,7 @@ public class worker_s : MonoBehaviour
 		{
 			speed += 0.1f;
 		}
-		my_under_obj.transform.position = ((Component)this).transform.position + new Vector3(0f, 0.2f, 0f);
+		my_under_obj.transform.position = transform.position + new Vector3(0f, 0.2f, 0f);
 		my_under_obj.transform.localScale = new Vector3(curr_under_obj_scale, curr_under_obj_scale, curr_under_obj_scale);
 		if (select == 1)
 		{
@@ -583,16 +583,16 @@ public class worker_s : MonoBehaviour
 			{
 				one_create = 1;
 				all_buttons = GameObject.FindGameObjectsWithTag("worker_buttons");
-				for (i = 0; i < Extensions.get_length((Array)all_buttons); i++)
+				for (i = 0; i < Extensions.get_length(all_buttons); i++)
 				{
 					UnityEngine.Object.Destroy(all_buttons[i]);
 				}
-				((GameObject)UnityEngine.Object.Instantiate(button_nest, ((Component)this).transform.position, Quaternion.Euler(0f, 0f, 0f))).SendMessage("get_host", ((Component)this).gameObject);
-				((GameObject)UnityEngine.Object.Instantiate(button_plant, ((Component)this).transform.position, Quaternion.Euler(0f, 0f, 0f))).SendMessage("get_host", ((Component)this).gameObject);
-				((GameObject)UnityEngine.Object.Instantiate(button_smeltery, ((Component)this).transform.position, Quaternion.Euler(0f, 0f, 0f))).SendMessage("get_host", ((Component)this).gameObject);
-				((GameObject)UnityEngine.Object.Instantiate(button_electro, ((Component)this).transform.position, Quaternion.Euler(0f, 0f, 0f))).SendMessage("get_host", ((Component)this).gameObject);
-				((GameObject)UnityEngine.Object.Instantiate(button_repair, ((Component)this).transform.position, Quaternion.Euler(0f, 0f, 0f))).SendMessage("get_host", ((Component)this).gameObject);
-				((GameObject)UnityEngine.Object.Instantiate(button_radar, ((Component)this).transform.position, Quaternion.Euler(0f, 0f, 0f))).SendMessage("get_host", ((Component)this).gameObject);
+				((GameObject)UnityEngine.Object.Instantiate(button_nest, transform.position, Quaternion.Euler(0f, 0f, 0f))).SendMessage("get_host", gameObject);
+				((GameObject)UnityEngine.Object.Instantiate(button_plant, transform.position, Quaternion.Euler(0f, 0f, 0f))).SendMessage("get_host", gameObject);
+				((GameObject)UnityEngine.Object.Instantiate(button_smeltery, transform.position, Quaternion.Euler(0f, 0f, 0f))).SendMessage("get_host", gameObject);
+				((GameObject)UnityEngine.Object.Instantiate(button_electro, transform.position, Quaternion.Euler(0f, 0f, 0f))).SendMessage("get_host", gameObject);
+				((GameObject)UnityEngine.Object.Instantiate(button_repair, transform.position, Quaternion.Euler(0f, 0f, 0f))).SendMessage("get_host", gameObject);
+				((GameObject)UnityEngine.Object.Instantiate(button_radar, transform.position, Quaternion.Euler(0f, 0f, 0f))).SendMessage("get_host", gameObject);
 			}
 		}
 		else
@@ -602,22 +602,22 @@ public class worker_s : MonoBehaviour
 		}
 		// The height offset for obstacle rays keeps them above the ground under the unit.
 		int num4 = 2;
-		if ((UnityEngine.Object)mine != (UnityEngine.Object)null)
+		if (mine != null)
 		{
 			if (start_drill == 0)
 			{
 				// Drilling starts within 20 units of the mine on the XZ plane. The drill position
 				// is frozen so physics cannot push the unit while it works.
-				if (!(Vector2.Distance(new Vector2(((Component)this).transform.position.x, ((Component)this).transform.position.z), new Vector2(mine.transform.position.x, mine.transform.position.z)) >= 20f))
+				if (!(Vector2.Distance(new Vector2(transform.position.x, transform.position.z), new Vector2(mine.transform.position.x, mine.transform.position.z)) >= 20f))
 				{
 					start_drill = 1;
-					drill_coord = ((Component)this).transform.position;
+					drill_coord = transform.position;
 					mine_s = (mine_s)mine.GetComponent("mine_s");
 				}
 			}
 			else
 			{
-				((Component)this).transform.position = drill_coord;
+				transform.position = drill_coord;
 				get_res_rel++;
 				// One unit of ore is taken every 16 ticks, with the load capped at 100. Once the
 				// mine is empty or the load is full, the unit looks for a smelter.
@@ -636,10 +636,10 @@ public class worker_s : MonoBehaviour
 						ef.particleEmitter.emit = false;
 						// With no smelters tagged, the unit keeps drilling state and retries every
 						// 16 ticks until one exists.
-						if (Extensions.get_length((Array)all_smeltery) != 0)
+						if (Extensions.get_length(all_smeltery) != 0)
 						{
-							random_smeltery = (int)(Mathf.Ceil(UnityEngine.Random.value * (float)Extensions.get_length((Array)all_smeltery)) - 1f);
-							for (i = 0; i < Extensions.get_length((Array)all_smeltery); i++)
+							random_smeltery = (int)(Mathf.Ceil(UnityEngine.Random.value * (float)Extensions.get_length(all_smeltery)) - 1f);
+							for (i = 0; i < Extensions.get_length(all_smeltery); i++)
 							{
 								if (i == random_smeltery)
 								{
@@ -653,10 +653,10 @@ public class worker_s : MonoBehaviour
 							}
 							start_drill = 0;
 							mine = null;
-							if ((UnityEngine.Object)smeltery_s != (UnityEngine.Object)null)
+							if (smeltery_s != null)
 							{
-								target_coord.x = ((Component)smeltery_s).transform.position.x;
-								target_coord.z = ((Component)smeltery_s).transform.position.z;
+								target_coord.x = smeltery_s.transform.position.x;
+								target_coord.z = smeltery_s.transform.position.z;
 								move = 1;
 								rot_time = 2f;
 								go_to_smeltery = 1;
@@ -667,16 +667,16 @@ public class worker_s : MonoBehaviour
 			}
 		}
 		// While drilling, the unit idles in place and turns smoothly to face the mine.
-		if (start_drill == 1 && (UnityEngine.Object)mine != (UnityEngine.Object)null)
+		if (start_drill == 1 && mine != null)
 		{
-			((Component)this).animation.CrossFade("anim_stay");
-			((Component)this).transform.rotation = Quaternion.Lerp(((Component)this).transform.rotation, Quaternion.LookRotation(new Vector3(mine.transform.position.x, ((Component)this).transform.position.y, mine.transform.position.z) - ((Component)this).transform.position), 0.1f);
+			animation.CrossFade("anim_stay");
+			transform.rotation = Quaternion.Lerp(transform.rotation, Quaternion.LookRotation(new Vector3(mine.transform.position.x, transform.position.y, mine.transform.position.z) - transform.position), 0.1f);
 		}
 		dir = new Vector3(0f, 0f, 0f);
 		if (move == 1 && start_drill == 0)
 		{
-			((Component)this).transform.rotation = Quaternion.Lerp(((Component)this).transform.rotation, Quaternion.LookRotation(new Vector3(to_x, ((Component)this).transform.position.y, to_z) - ((Component)this).transform.position), turn);
-			dist_from_gg = Vector3.Distance(((Component)this).transform.position, target_coord);
+			transform.rotation = Quaternion.Lerp(transform.rotation, Quaternion.LookRotation(new Vector3(to_x, transform.position.y, to_z) - transform.position), turn);
+			dist_from_gg = Vector3.Distance(transform.position, target_coord);
 			if (hp < 100)
 			{
 				idle = 0;
@@ -688,7 +688,7 @@ public class worker_s : MonoBehaviour
 				if (!(dist_from_gg >= min_dist_from_coord))
 				{
 					move = 0;
-					((Component)this).animation.CrossFade("anim_stay");
+					animation.CrossFade("anim_stay");
 					if (force_point == 1)
 					{
 						force_point = 0;
@@ -706,21 +706,21 @@ public class worker_s : MonoBehaviour
 					if (both_rel == 3)
 					{
 						both_rel = 0;
-						both_ray1 = my_ray(((Component)this).transform.position + new Vector3(0f, num4, 0f), new Vector3(-1f + UnityEngine.Random.value * 2f, 0f, -1f + UnityEngine.Random.value * 2f), ray_long);
-						if ((UnityEngine.Object)both_ray1.collider != (UnityEngine.Object)null)
+						both_ray1 = my_ray(transform.position + new Vector3(0f, num4, 0f), new Vector3(-1f + UnityEngine.Random.value * 2f, 0f, -1f + UnityEngine.Random.value * 2f), ray_long);
+						if (both_ray1.collider != null)
 						{
-							if (((UnityEngine.Object)((Component)both_ray1.collider).gameObject).name == "spider")
+							if (both_ray1.collider.gameObject.name == "spider")
 							{
-								both_s = (spider_s)((Component)both_ray1.collider).gameObject.GetComponent("spider_s");
+								both_s = (spider_s)both_ray1.collider.gameObject.GetComponent("spider_s");
 								both_s.both_rel = -100;
 								both_s.speed = both_s.max_speed * 1.5f;
 								speed = 0f;
 								both_rel = -100;
 								rot_time = 2f;
 							}
-							if (((UnityEngine.Object)((Component)both_ray1.collider).gameObject).name == "worker")
+							if (both_ray1.collider.gameObject.name == "worker")
 							{
-								c = (worker_s)((Component)both_ray1.collider).gameObject.GetComponent("worker_s");
+								c = (worker_s)both_ray1.collider.gameObject.GetComponent("worker_s");
 								c.both_rel = -100;
 								c.speed = c.max_speed * 1.5f;
 								speed = 0f;
@@ -729,7 +729,7 @@ public class worker_s : MonoBehaviour
 							}
 						}
 					}
-					((Component)this).animation.CrossFade("anim_walk");
+					animation.CrossFade("anim_walk");
 					// start_attack is never set in this class, so steering always runs. Movement
 					// here comes only from dir, which is forward times speed.
 					if (start_attack == 0)
@@ -739,8 +739,8 @@ public class worker_s : MonoBehaviour
 						// sides, and finally backwards with a stop when every direction is
 						// blocked. Vector3.zero marks a blocked probe, so a free point exactly at
 						// the origin would be read as blocked.
-						first_ray = my_ray(((Component)this).transform.position + new Vector3(0f, num4, 0f), ((Component)this).transform.forward, ray_long);
-						if ((UnityEngine.Object)first_ray.collider != (UnityEngine.Object)null)
+						first_ray = my_ray(transform.position + new Vector3(0f, num4, 0f), transform.forward, ray_long);
+						if (first_ray.collider != null)
 						{
 							Vector3 vector2 = default(Vector3);
 							Vector3 vector3 = new Vector3(0f, 0f, 0f);
@@ -748,30 +748,30 @@ public class worker_s : MonoBehaviour
 							Vector3 vector5 = new Vector3(0f, 0f, 0f);
 							Vector3 vector6 = new Vector3(0f, 0f, 0f);
 							Vector3 vector7 = new Vector3(0f, 0f, 0f);
-							RaycastHit raycastHit = my_ray(((Component)this).transform.position + new Vector3(0f, num4, 0f), ((Component)this).transform.forward - ((Component)this).transform.right / 2f, ray_long);
-							RaycastHit raycastHit2 = my_ray(((Component)this).transform.position + new Vector3(0f, num4, 0f), ((Component)this).transform.forward + ((Component)this).transform.right / 2f, ray_long);
-							RaycastHit raycastHit3 = my_ray(((Component)this).transform.position + new Vector3(0f, num4, 0f), ((Component)this).transform.right, ray_long);
-							RaycastHit raycastHit4 = my_ray(((Component)this).transform.position + new Vector3(0f, num4, 0f), -((Component)this).transform.right, ray_long);
-							RaycastHit raycastHit5 = my_ray(((Component)this).transform.position + new Vector3(0f, num4, 0f), -((Component)this).transform.forward, ray_long * 0.7f);
-							if ((UnityEngine.Object)raycastHit.collider == (UnityEngine.Object)null)
+							RaycastHit raycastHit = my_ray(transform.position + new Vector3(0f, num4, 0f), transform.forward - transform.right / 2f, ray_long);
+							RaycastHit raycastHit2 = my_ray(transform.position + new Vector3(0f, num4, 0f), transform.forward + transform.right / 2f, ray_long);
+							RaycastHit raycastHit3 = my_ray(transform.position + new Vector3(0f, num4, 0f), transform.right, ray_long);
+							RaycastHit raycastHit4 = my_ray(transform.position + new Vector3(0f, num4, 0f), -transform.right, ray_long);
+							RaycastHit raycastHit5 = my_ray(transform.position + new Vector3(0f, num4, 0f), -transform.forward, ray_long * 0.7f);
+							if (raycastHit.collider == null)
 							{
-								vector3 = ((Component)this).transform.position + (((Component)this).transform.forward - ((Component)this).transform.right / 2f).normalized * ray_long;
+								vector3 = transform.position + (transform.forward - transform.right / 2f).normalized * ray_long;
 							}
-							if ((UnityEngine.Object)raycastHit2.collider == (UnityEngine.Object)null)
+							if (raycastHit2.collider == null)
 							{
-								vector4 = ((Component)this).transform.position + (((Component)this).transform.forward + ((Component)this).transform.right / 2f).normalized * ray_long;
+								vector4 = transform.position + (transform.forward + transform.right / 2f).normalized * ray_long;
 							}
-							if ((UnityEngine.Object)raycastHit3.collider == (UnityEngine.Object)null)
+							if (raycastHit3.collider == null)
 							{
-								vector5 = ((Component)this).transform.position + ((Component)this).transform.right.normalized * ray_long;
+								vector5 = transform.position + transform.right.normalized * ray_long;
 							}
-							if ((UnityEngine.Object)raycastHit4.collider == (UnityEngine.Object)null)
+							if (raycastHit4.collider == null)
 							{
-								vector6 = ((Component)this).transform.position - ((Component)this).transform.right.normalized * ray_long;
+								vector6 = transform.position - transform.right.normalized * ray_long;
 							}
-							if ((UnityEngine.Object)raycastHit5.collider == (UnityEngine.Object)null)
+							if (raycastHit5.collider == null)
 							{
-								vector7 = ((Component)this).transform.position - ((Component)this).transform.forward.normalized * ray_long;
+								vector7 = transform.position - transform.forward.normalized * ray_long;
 							}
 							if (vector3 == Vector3.zero && vector4 == Vector3.zero)
 							{
@@ -835,7 +835,7 @@ public class worker_s : MonoBehaviour
 							to_x = target_coord.x;
 							to_z = target_coord.z;
 						}
-						else if (!(Vector2.Distance(new Vector2(((Component)this).transform.position.x, ((Component)this).transform.position.z), new Vector2(to_free_x, to_free_z)) >= 3f))
+						else if (!(Vector2.Distance(new Vector2(transform.position.x, transform.position.z), new Vector2(to_free_x, to_free_z)) >= 3f))
 						{
 							to_free_x = 0f;
 							to_free_z = 0f;
@@ -845,7 +845,7 @@ public class worker_s : MonoBehaviour
 							to_x = to_free_x;
 							to_z = to_free_z;
 						}
-						dir = ((Component)this).transform.forward * speed;
+						dir = transform.forward * speed;
 					}
 				}
 			}
@@ -856,24 +856,24 @@ public class worker_s : MonoBehaviour
 		}
 		else
 		{
-			((Component)this).animation.CrossFade("anim_stay");
+			animation.CrossFade("anim_stay");
 		}
 		// This keeps the unit on the ground. A downward ray of 9 from 3 above snaps it to 0.16
 		// over the hit point. With no ground below, the fall speed in grave grows by 0.1 each tick
 		// and is subtracted from the velocity.
-		grave_ray = my_ray(((Component)this).transform.position + new Vector3(0f, 3f, 0f), new Vector3(0f, -1f, 0f), 9f);
-		if ((UnityEngine.Object)grave_ray.collider == (UnityEngine.Object)null)
+		grave_ray = my_ray(transform.position + new Vector3(0f, 3f, 0f), new Vector3(0f, -1f, 0f), 9f);
+		if (grave_ray.collider == null)
 		{
 			grave += 0.1f;
 		}
 		else
 		{
 			float y = grave_ray.point.y + 0.16f;
-			((Component)this).transform.position = new Vector3(((Component)this).transform.position.x, y, ((Component)this).transform.position.z);
+			transform.position = new Vector3(transform.position.x, y, transform.position.z);
 			grave = 0f;
 		}
 		dir -= new Vector3(0f, grave, 0f);
-		((Component)this).rigidbody.velocity = dir;
+		rigidbody.velocity = dir;
 		// Death is checked after movement. An occupied smelter slot is freed first, or it would
 		// stay locked forever.
 		if (hp > 0)
@@ -884,17 +884,17 @@ public class worker_s : MonoBehaviour
 		{
 			smeltery_s.place_free = 1;
 		}
-		UnityEngine.Object.Destroy(((Component)this).gameObject);
+		UnityEngine.Object.Destroy(gameObject);
 		UnityEngine.Object.Destroy(my_under_obj);
-		cam_f_x = Mathf.Abs(my_camera.transform.position.x - ((Component)this).transform.position.x);
-		cam_f_z = my_camera.transform.position.z - ((Component)this).transform.position.z;
+		cam_f_x = Mathf.Abs(my_camera.transform.position.x - transform.position.x);
+		cam_f_z = my_camera.transform.position.z - transform.position.z;
 		// The quake, sound and explosion play only when the unit is near the camera: within 200 on
 		// X and with a Z offset between -260 and 40.
 		if (!(cam_f_x >= 200f) && !(cam_f_z <= -260f) && !(cam_f_z >= 40f))
 		{
 			GameObject.Find("camera").SendMessage("set_quake", 5);
-			UnityEngine.Object.Instantiate(sound_exp, ((Component)this).transform.position, Quaternion.Euler(0f, 0f, 0f));
-			UnityEngine.Object.Instantiate(exp, ((Component)this).transform.position + new Vector3(0f, 10f, 0f), Quaternion.Euler(0f, 0f, 0f));
+			UnityEngine.Object.Instantiate(sound_exp, transform.position, Quaternion.Euler(0f, 0f, 0f));
+			UnityEngine.Object.Instantiate(exp, transform.position + new Vector3(0f, 10f, 0f), Quaternion.Euler(0f, 0f, 0f));
 		}
 	}
 
@@ -954,12 +954,12 @@ public class worker_s : MonoBehaviour
 	{
 		select = 1;
 		all_gui = GameObject.FindGameObjectsWithTag("plant_buttons");
-		for (i = 0; i < Extensions.get_length((Array)all_gui); i++)
+		for (i = 0; i < Extensions.get_length(all_gui); i++)
 		{
 			UnityEngine.Object.Destroy(all_gui[i]);
 		}
 		all_parts = GameObject.FindGameObjectsWithTag("part_buttons");
-		for (i = 0; i < Extensions.get_length((Array)all_parts); i++)
+		for (i = 0; i < Extensions.get_length(all_parts); i++)
 		{
 			UnityEngine.Object.Destroy(all_parts[i]);
 		}
@@ -979,12 +979,12 @@ public class worker_s : MonoBehaviour
 	{
 		bool enabled = true;
 		// Selection is ignored while paused or during build placement.
-		if (((Behaviour)this).enabled != enabled || Extensions.get_length((Array)GameObject.FindGameObjectsWithTag("before_build")) != 0 || cursor_s.before_build != 0)
+		if (enabled != enabled || Extensions.get_length(GameObject.FindGameObjectsWithTag("before_build")) != 0 || cursor_s.before_build != 0)
 		{
 			return;
 		}
 		allow_gui = 1;
-		if ((UnityEngine.Object)GameObject.Find("gui_plant_back(Clone)") != (UnityEngine.Object)null)
+		if (GameObject.Find("gui_plant_back(Clone)") != null)
 		{
 			gui_s = (gui_plant_back_s)GameObject.Find("gui_plant_back(Clone)").GetComponent("gui_plant_back_s");
 			// Clicks that land on open GUI panels must not select units through them. Mouse Y is
@@ -994,7 +994,7 @@ public class worker_s : MonoBehaviour
 				allow_gui = 0;
 			}
 		}
-		if ((UnityEngine.Object)GameObject.Find("plant_part_leg0(Clone)") != (UnityEngine.Object)null)
+		if (GameObject.Find("plant_part_leg0(Clone)") != null)
 		{
 			part_s = (plant_part_leg0_s)GameObject.Find("plant_part_leg0(Clone)").GetComponent("plant_part_leg0_s");
 			if (Input.mousePosition.x > part_s.x && Input.mousePosition.x < part_s.x + part_s.width * 6f && (float)Screen.height - Input.mousePosition.y > part_s.y && (float)Screen.height - Input.mousePosition.y < part_s.y + part_s.height)
@@ -1002,7 +1002,7 @@ public class worker_s : MonoBehaviour
 				allow_gui = 0;
 			}
 		}
-		if ((UnityEngine.Object)GameObject.Find("worker_buy(Clone)") != (UnityEngine.Object)null)
+		if (GameObject.Find("worker_buy(Clone)") != null)
 		{
 			worker_buy_s = (worker_buy_s)GameObject.Find("worker_buy(Clone)").GetComponent("worker_buy_s");
 			if (Input.mousePosition.x > worker_buy_s.x && Input.mousePosition.x < worker_buy_s.x + worker_buy_s.width * 6f && (float)Screen.height - Input.mousePosition.y > worker_buy_s.y && (float)Screen.height - Input.mousePosition.y < worker_buy_s.y + worker_buy_s.height)
@@ -1020,22 +1020,22 @@ public class worker_s : MonoBehaviour
 		if (!Input.GetKey(KeyCode.LeftShift))
 		{
 			all_units = GameObject.FindGameObjectsWithTag("unit");
-			for (i = 0; i < Extensions.get_length((Array)all_units); i++)
+			for (i = 0; i < Extensions.get_length(all_units); i++)
 			{
 				all_units[i].SendMessage("unselected");
 			}
 			all_gui = GameObject.FindGameObjectsWithTag("plant_buttons");
-			for (i = 0; i < Extensions.get_length((Array)all_gui); i++)
+			for (i = 0; i < Extensions.get_length(all_gui); i++)
 			{
 				UnityEngine.Object.Destroy(all_gui[i]);
 			}
 			all_parts = GameObject.FindGameObjectsWithTag("part_buttons");
-			for (i = 0; i < Extensions.get_length((Array)all_parts); i++)
+			for (i = 0; i < Extensions.get_length(all_parts); i++)
 			{
 				UnityEngine.Object.Destroy(all_parts[i]);
 			}
 		}
-		UnityEngine.Object.Instantiate(sound_select, ((Component)this).transform.position, Quaternion.Euler(0f, 0f, 0f));
+		UnityEngine.Object.Instantiate(sound_select, transform.position, Quaternion.Euler(0f, 0f, 0f));
 		one_create = 0;
 		select = 1;
 	}
@@ -1128,12 +1128,12 @@ public class worker_s : MonoBehaviour
 
 	public virtual void pause()
 	{
-		((Behaviour)this).enabled = false;
+		enabled = false;
 	}
 
 	public virtual void play()
 	{
-		((Behaviour)this).enabled = true;
+		enabled = true;
 	}
 
 	public virtual GameObject get_centr()
