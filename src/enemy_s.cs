@@ -893,7 +893,7 @@ public class enemy_s : MonoBehaviour
 		}
 		else cannon_mesh.transform.localRotation = Quaternion.Lerp(cannon_mesh.transform.localRotation, Quaternion.Euler(-90,0,0), 0.1f);
 		my_under_obj.transform.position = transform.position + new Vector3(0,0.2f,0);
-		float n = 2;
+		float ray_height = 2;
 		dir = new Vector3(0,0,0);
 		if(move == 1)
 		{
@@ -923,7 +923,7 @@ public class enemy_s : MonoBehaviour
 					if(both_rel == 3)
 					{
 						both_rel = 0;
-						both_ray1 = my_ray(transform.position + new Vector3(0,n,0), new Vector3(-1 + Random.value * 2,0,-1 + Random.value * 2),ray_long);
+						both_ray1 = my_ray(transform.position + new Vector3(0,ray_height,0), new Vector3(-1 + Random.value * 2,0,-1 + Random.value * 2),ray_long);
 						if(both_ray1.collider != null)
 						{
 							if(both_ray1.collider.gameObject.name == "spider")
@@ -953,42 +953,42 @@ public class enemy_s : MonoBehaviour
 					{
 						// The forward probe starts n = 2 units above the position so that low
 						// terrain does not block it.
-						first_ray = my_ray(transform.position + new Vector3(0,n,0), transform.forward,ray_long);
+						first_ray = my_ray(transform.position + new Vector3(0,ray_height,0), transform.forward,ray_long);
 						if(first_ray.collider != null)
 						{
-							Vector3 free = Vector3.zero;
-							Vector3 prl = new Vector3(0,0,0);
-							Vector3 prf = new Vector3(0,0,0);
-							Vector3 prr = new Vector3(0,0,0);
-							Vector3 pfr = new Vector3(0,0,0);
-							Vector3 back = new Vector3(0,0,0);
-							RaycastHit ray_rf = my_ray(transform.position + new Vector3(0,n,0), transform.forward - transform.right / 2 ,ray_long);
-							RaycastHit ray_ff = my_ray(transform.position + new Vector3(0,n,0), transform.forward + transform.right / 2 ,ray_long);
-							RaycastHit ray_fr = my_ray(transform.position + new Vector3(0,n,0), transform.right,ray_long);
-							RaycastHit ray_fl = my_ray(transform.position + new Vector3(0,n,0), -transform.right,ray_long);
-							RaycastHit ray_bb = my_ray(transform.position + new Vector3(0,n,0), -transform.forward, ray_long * 0.7f);
-							if(ray_rf.collider == null) prl = transform.position + (transform.forward - transform.right / 2).normalized * ray_long;
-							if(ray_ff.collider == null) prf = transform.position + (transform.forward + transform.right / 2).normalized * ray_long;
-							if(ray_fr.collider == null) prr = transform.position + transform.right.normalized * ray_long;
-							if(ray_fl.collider == null) pfr = transform.position - transform.right.normalized * ray_long;
-							if(ray_bb.collider == null) back = transform.position - transform.forward.normalized * ray_long;
+							Vector3 free_point = Vector3.zero;
+							Vector3 free_front_left = new Vector3(0,0,0);
+							Vector3 free_front_right = new Vector3(0,0,0);
+							Vector3 free_right = new Vector3(0,0,0);
+							Vector3 free_left = new Vector3(0,0,0);
+							Vector3 free_back = new Vector3(0,0,0);
+							RaycastHit hit_front_left = my_ray(transform.position + new Vector3(0,ray_height,0), transform.forward - transform.right / 2 ,ray_long);
+							RaycastHit hit_front_right = my_ray(transform.position + new Vector3(0,ray_height,0), transform.forward + transform.right / 2 ,ray_long);
+							RaycastHit hit_right = my_ray(transform.position + new Vector3(0,ray_height,0), transform.right,ray_long);
+							RaycastHit hit_left = my_ray(transform.position + new Vector3(0,ray_height,0), -transform.right,ray_long);
+							RaycastHit hit_back = my_ray(transform.position + new Vector3(0,ray_height,0), -transform.forward, ray_long * 0.7f);
+							if(hit_front_left.collider == null) free_front_left = transform.position + (transform.forward - transform.right / 2).normalized * ray_long;
+							if(hit_front_right.collider == null) free_front_right = transform.position + (transform.forward + transform.right / 2).normalized * ray_long;
+							if(hit_right.collider == null) free_right = transform.position + transform.right.normalized * ray_long;
+							if(hit_left.collider == null) free_left = transform.position - transform.right.normalized * ray_long;
+							if(hit_back.collider == null) free_back = transform.position - transform.forward.normalized * ray_long;
 							// When both forward-diagonal probes are blocked, a free side (right or
 							// left) is taken, chosen at random if both are free. This if/else
 							// chain relies on C# binding each else to the nearest if, so braces
 							// added here change which branch runs.
-							if(prl == Vector3.zero && prf == Vector3.zero) if(prr != Vector3.zero && pfr != Vector3.zero) if(Random.value > 0.5f) free = prr; else free = pfr; else { if(prr != Vector3.zero) free = prr; if(pfr != Vector3.zero) free = pfr;}
-							else if(prl != Vector3.zero && prf != Vector3.zero) if(Random.value > 0.5f) free = prl; else free = prf; else { if(prl != Vector3.zero) free = prl; if(prf != Vector3.zero) free = prf;}
+							if(free_front_left == Vector3.zero && free_front_right == Vector3.zero) if(free_right != Vector3.zero && free_left != Vector3.zero) if(Random.value > 0.5f) free_point = free_right; else free_point = free_left; else { if(free_right != Vector3.zero) free_point = free_right; if(free_left != Vector3.zero) free_point = free_left;}
+							else if(free_front_left != Vector3.zero && free_front_right != Vector3.zero) if(Random.value > 0.5f) free_point = free_front_left; else free_point = free_front_right; else { if(free_front_left != Vector3.zero) free_point = free_front_left; if(free_front_right != Vector3.zero) free_point = free_front_right;}
 							// With all four side and diagonal probes blocked, the robot backs off
 							// toward the rear probe point and stops; back stays zero if the rear
 							// is blocked too, which leaves to_free at zero and falls back to the
 							// target.
-							if(prl == Vector3.zero && prf == Vector3.zero && prr == Vector3.zero && pfr == Vector3.zero)
+							if(free_front_left == Vector3.zero && free_front_right == Vector3.zero && free_right == Vector3.zero && free_left == Vector3.zero)
 							{
-								free = back;
+								free_point = free_back;
 								speed = 0;
 							}
-							to_free_x = free.x;
-							to_free_z = free.z;
+							to_free_x = free_point.x;
+							to_free_z = free_point.z;
 						}
 					// A detour point of exactly (0,0) in x and z counts as "no detour", so
 					// steering goes straight to target_coord.

@@ -1367,11 +1367,8 @@ public class spider_s : MonoBehaviour
         // was not set this frame. The flag is cleared at the end of every Update.
         if (click_on_enemy == 0 && Input.GetMouseButtonDown(1) && select == 1)
         {
-            Ray ray;
-            ray = default(Ray);
+            Ray ray = my_camera.camera.ScreenPointToRay(Input.mousePosition);
             RaycastHit hit;
-            hit = default(RaycastHit);
-            ray = my_camera.camera.ScreenPointToRay(Input.mousePosition);
             if (Physics.Raycast(ray.origin, ray.direction, out hit, 10000f))
             {
                 target_coord = hit.point;

@@ -455,14 +455,13 @@ public class worker_s : MonoBehaviour
 					in_unload = 0;
 					smeltery_s.place_free = 1;
 					Physics.IgnoreCollision(gameObject.collider, smeltery_s.gameObject.collider, false);
-					Vector3 vector = default(Vector3);
 					// Cos and Sin take radians, so multiplying by 360 only spreads the angle over
 					// several turns. Any value still gives a point on the 30-unit circle.
-					float num2 = UnityEngine.Random.value * 360f;
-					vector = smeltery_s.transform.position;
-					vector.x += Mathf.Cos(num2) * 30f;
-					vector.z += Mathf.Sin(num2) * 30f;
-					transform.position = vector;
+					float angle = UnityEngine.Random.value * 360f;
+					Vector3 exit_point = smeltery_s.transform.position;
+					exit_point.x += Mathf.Cos(angle) * 30f;
+					exit_point.z += Mathf.Sin(angle) * 30f;
+					transform.position = exit_point;
 					smeltery_s = null;
 					// The unit returns to the last mine it was sent to, but only if that mine
 					// still holds ore. force_point and a minimum distance of 0 make it walk right
@@ -560,8 +559,7 @@ public class worker_s : MonoBehaviour
 		step++;
 		if (step < 50)
 		{
-			int num3 = 2;
-			transform.position = new Vector3(transform.position.x, num3, transform.position.z);
+			transform.position = new Vector3(transform.position.x, 2f, transform.position.z);
 		}
 		// After a bump sets speed to 0, it recovers by 0.1 per tick. For example, reaching a
 		// max_speed of 20 takes 200 ticks.
@@ -601,7 +599,7 @@ public class worker_s : MonoBehaviour
 			curr_under_obj_scale -= (curr_under_obj_scale - 0f) / 5f;
 		}
 		// The height offset for obstacle rays keeps them above the ground under the unit.
-		int num4 = 2;
+		int ray_height = 2;
 		if (mine != null)
 		{
 			if (start_drill == 0)
@@ -706,7 +704,7 @@ public class worker_s : MonoBehaviour
 					if (both_rel == 3)
 					{
 						both_rel = 0;
-						both_ray1 = my_ray(transform.position + new Vector3(0f, num4, 0f), new Vector3(-1f + UnityEngine.Random.value * 2f, 0f, -1f + UnityEngine.Random.value * 2f), ray_long);
+						both_ray1 = my_ray(transform.position + new Vector3(0f, ray_height, 0f), new Vector3(-1f + UnityEngine.Random.value * 2f, 0f, -1f + UnityEngine.Random.value * 2f), ray_long);
 						if (both_ray1.collider != null)
 						{
 							if (both_ray1.collider.gameObject.name == "spider")
@@ -739,94 +737,94 @@ public class worker_s : MonoBehaviour
 						// sides, and finally backwards with a stop when every direction is
 						// blocked. Vector3.zero marks a blocked probe, so a free point exactly at
 						// the origin would be read as blocked.
-						first_ray = my_ray(transform.position + new Vector3(0f, num4, 0f), transform.forward, ray_long);
+						first_ray = my_ray(transform.position + new Vector3(0f, ray_height, 0f), transform.forward, ray_long);
 						if (first_ray.collider != null)
 						{
-							Vector3 vector2 = default(Vector3);
-							Vector3 vector3 = new Vector3(0f, 0f, 0f);
-							Vector3 vector4 = new Vector3(0f, 0f, 0f);
-							Vector3 vector5 = new Vector3(0f, 0f, 0f);
-							Vector3 vector6 = new Vector3(0f, 0f, 0f);
-							Vector3 vector7 = new Vector3(0f, 0f, 0f);
-							RaycastHit raycastHit = my_ray(transform.position + new Vector3(0f, num4, 0f), transform.forward - transform.right / 2f, ray_long);
-							RaycastHit raycastHit2 = my_ray(transform.position + new Vector3(0f, num4, 0f), transform.forward + transform.right / 2f, ray_long);
-							RaycastHit raycastHit3 = my_ray(transform.position + new Vector3(0f, num4, 0f), transform.right, ray_long);
-							RaycastHit raycastHit4 = my_ray(transform.position + new Vector3(0f, num4, 0f), -transform.right, ray_long);
-							RaycastHit raycastHit5 = my_ray(transform.position + new Vector3(0f, num4, 0f), -transform.forward, ray_long * 0.7f);
-							if (raycastHit.collider == null)
+							Vector3 free_point = Vector3.zero;
+							Vector3 free_front_left = new Vector3(0f, 0f, 0f);
+							Vector3 free_front_right = new Vector3(0f, 0f, 0f);
+							Vector3 free_right = new Vector3(0f, 0f, 0f);
+							Vector3 free_left = new Vector3(0f, 0f, 0f);
+							Vector3 free_back = new Vector3(0f, 0f, 0f);
+							RaycastHit hit_front_left = my_ray(transform.position + new Vector3(0f, ray_height, 0f), transform.forward - transform.right / 2f, ray_long);
+							RaycastHit hit_front_right = my_ray(transform.position + new Vector3(0f, ray_height, 0f), transform.forward + transform.right / 2f, ray_long);
+							RaycastHit hit_right = my_ray(transform.position + new Vector3(0f, ray_height, 0f), transform.right, ray_long);
+							RaycastHit hit_left = my_ray(transform.position + new Vector3(0f, ray_height, 0f), -transform.right, ray_long);
+							RaycastHit hit_back = my_ray(transform.position + new Vector3(0f, ray_height, 0f), -transform.forward, ray_long * 0.7f);
+							if (hit_front_left.collider == null)
 							{
-								vector3 = transform.position + (transform.forward - transform.right / 2f).normalized * ray_long;
+								free_front_left = transform.position + (transform.forward - transform.right / 2f).normalized * ray_long;
 							}
-							if (raycastHit2.collider == null)
+							if (hit_front_right.collider == null)
 							{
-								vector4 = transform.position + (transform.forward + transform.right / 2f).normalized * ray_long;
+								free_front_right = transform.position + (transform.forward + transform.right / 2f).normalized * ray_long;
 							}
-							if (raycastHit3.collider == null)
+							if (hit_right.collider == null)
 							{
-								vector5 = transform.position + transform.right.normalized * ray_long;
+								free_right = transform.position + transform.right.normalized * ray_long;
 							}
-							if (raycastHit4.collider == null)
+							if (hit_left.collider == null)
 							{
-								vector6 = transform.position - transform.right.normalized * ray_long;
+								free_left = transform.position - transform.right.normalized * ray_long;
 							}
-							if (raycastHit5.collider == null)
+							if (hit_back.collider == null)
 							{
-								vector7 = transform.position - transform.forward.normalized * ray_long;
+								free_back = transform.position - transform.forward.normalized * ray_long;
 							}
-							if (vector3 == Vector3.zero && vector4 == Vector3.zero)
+							if (free_front_left == Vector3.zero && free_front_right == Vector3.zero)
 							{
-								if (vector5 != Vector3.zero && vector6 != Vector3.zero)
+								if (free_right != Vector3.zero && free_left != Vector3.zero)
 								{
 									if (!(UnityEngine.Random.value <= 0.5f))
 									{
-										vector2 = vector5;
+										free_point = free_right;
 									}
 									else
 									{
-										vector2 = vector6;
+										free_point = free_left;
 									}
 								}
 								else
 								{
-									if (vector5 != Vector3.zero)
+									if (free_right != Vector3.zero)
 									{
-										vector2 = vector5;
+										free_point = free_right;
 									}
-									if (vector6 != Vector3.zero)
+									if (free_left != Vector3.zero)
 									{
-										vector2 = vector6;
+										free_point = free_left;
 									}
 								}
 							}
-							else if (vector3 != Vector3.zero && vector4 != Vector3.zero)
+							else if (free_front_left != Vector3.zero && free_front_right != Vector3.zero)
 							{
 								if (!(UnityEngine.Random.value <= 0.5f))
 								{
-									vector2 = vector3;
+									free_point = free_front_left;
 								}
 								else
 								{
-									vector2 = vector4;
+									free_point = free_front_right;
 								}
 							}
 							else
 							{
-								if (vector3 != Vector3.zero)
+								if (free_front_left != Vector3.zero)
 								{
-									vector2 = vector3;
+									free_point = free_front_left;
 								}
-								if (vector4 != Vector3.zero)
+								if (free_front_right != Vector3.zero)
 								{
-									vector2 = vector4;
+									free_point = free_front_right;
 								}
 							}
-							if (vector3 == Vector3.zero && vector4 == Vector3.zero && vector5 == Vector3.zero && vector6 == Vector3.zero)
+							if (free_front_left == Vector3.zero && free_front_right == Vector3.zero && free_right == Vector3.zero && free_left == Vector3.zero)
 							{
-								vector2 = vector7;
+								free_point = free_back;
 								speed = 0f;
 							}
-							to_free_x = vector2.x;
-							to_free_z = vector2.z;
+							to_free_x = free_point.x;
+							to_free_z = free_point.z;
 						}
 						// A detour point of (0,0) means no detour, so the unit heads for the real
 						// target. A detour is dropped once the unit is within 3 units of it.
@@ -868,8 +866,7 @@ public class worker_s : MonoBehaviour
 		}
 		else
 		{
-			float y = grave_ray.point.y + 0.16f;
-			transform.position = new Vector3(transform.position.x, y, transform.position.z);
+			transform.position = new Vector3(transform.position.x, grave_ray.point.y + 0.16f, transform.position.z);
 			grave = 0f;
 		}
 		dir -= new Vector3(0f, grave, 0f);
@@ -905,9 +902,8 @@ public class worker_s : MonoBehaviour
 		// a plain move.
 		if (click_on_enemy == 0 && Input.GetMouseButtonDown(1) && select == 1 && in_unload == 0)
 		{
-			Ray ray = default(Ray);
-			RaycastHit hitInfo = default(RaycastHit);
-			ray = my_camera.camera.ScreenPointToRay(Input.mousePosition);
+			Ray ray = my_camera.camera.ScreenPointToRay(Input.mousePosition);
+			RaycastHit hitInfo;
 			if (Physics.Raycast(ray.origin, ray.direction, out hitInfo, 10000f))
 			{
 				target_coord = hitInfo.point;
@@ -977,9 +973,8 @@ public class worker_s : MonoBehaviour
 
 	public virtual void OnMouseDown()
 	{
-		bool enabled = true;
 		// Selection is ignored while paused or during build placement.
-		if (enabled != enabled || Extensions.get_length(GameObject.FindGameObjectsWithTag("before_build")) != 0 || cursor_s.before_build != 0)
+		if (!enabled || Extensions.get_length(GameObject.FindGameObjectsWithTag("before_build")) != 0 || cursor_s.before_build != 0)
 		{
 			return;
 		}
