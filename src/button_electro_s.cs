@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using UnityScript.Lang;
 [Serializable]
 public class button_electro_s : MonoBehaviour
 {
@@ -182,7 +181,7 @@ public class button_electro_s : MonoBehaviour
                 // purchase.
                 all_buttons = GameObject.FindGameObjectsWithTag("worker_buttons");
                 i = 0;
-                for (; i < Extensions.get_length(all_buttons); i++)
+                for (; i < all_buttons.Length; i++)
                     UnityEngine.Object.Destroy(all_buttons[i]);
             }
             else if (lang == "eng")

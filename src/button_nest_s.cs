@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using UnityScript.Lang;
 [Serializable]
 public class button_nest_s : MonoBehaviour
 {
@@ -170,7 +169,7 @@ public class button_nest_s : MonoBehaviour
             // Destroys all worker panel buttons, this one included, once the nest is paid for.
             all_buttons = GameObject.FindGameObjectsWithTag("worker_buttons");
             i = 0;
-            for (; i < Extensions.get_length(all_buttons); i++)
+            for (; i < all_buttons.Length; i++)
                 UnityEngine.Object.Destroy(all_buttons[i]);
         }
         else if (lang == "eng")

@@ -2,7 +2,6 @@ using System;
 
 using UnityEngine;
 
-using UnityScript.Lang;
 
 [Serializable]
 public class plant_part_leg2_s : MonoBehaviour {

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using UnityScript.Lang;
 
 /// <summary>
 /// Shop button that fits a tier-3 part into the slot owned by my_button. Which slot it serves is
@@ -339,7 +338,7 @@ public class plant_part_leg3_s : MonoBehaviour
             // Destroy takes effect at the end of the frame, so the rest of this call still runs.
             this.all_parts = GameObject.FindGameObjectsWithTag("part_buttons");
             this.i = 0;
-            for (; this.i < Extensions.get_length(this.all_parts); this.i++) {
+            for (; this.i < this.all_parts.Length; this.i++) {
                 Destroy(this.all_parts[this.i]);
             }
         }

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using UnityScript.Lang;
 
 /// <summary>
 /// Shop button that fits a tier-4 part into the slot owned by my_button. It has the same layout and
@@ -330,7 +329,7 @@ public class plant_part_leg4_s : MonoBehaviour
             // objects disappear at the end of the frame.
             this.all_parts = GameObject.FindGameObjectsWithTag("part_buttons");
             this.i = 0;
-            for (; this.i < Extensions.get_length(this.all_parts); this.i++) {
+            for (; this.i < this.all_parts.Length; this.i++) {
                 Destroy(this.all_parts[this.i]);
             }
         }

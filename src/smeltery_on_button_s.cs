@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using Boo.Lang.Runtime;
-using UnityScript.Lang;
 [Serializable]
 public class smeltery_on_button_s : MonoBehaviour
 {
@@ -96,11 +95,11 @@ public class smeltery_on_button_s : MonoBehaviour
             i = 0;
             // Each unit gets "unselected" then "reset_click" every frame while placing, so no unit
             // stays selected during placement.
-            for (; i < Extensions.get_length(all_units); all_units[i].SendMessage("reset_click"), i++)
+            for (; i < all_units.Length; all_units[i].SendMessage("reset_click"), i++)
                 all_units[i].SendMessage("unselected");
             all_buttons = GameObject.FindGameObjectsWithTag("worker_buttons");
             i = 0;
-            for (; i < Extensions.get_length(all_buttons); i++)
+            for (; i < all_buttons.Length; i++)
                 UnityEngine.Object.Destroy(all_buttons[i]);
             world_ray_start = my_camera.camera.ScreenPointToRay(Input.mousePosition);
             int intersect_some_hero = 0;
@@ -136,7 +135,7 @@ public class smeltery_on_button_s : MonoBehaviour
             all_obj = (RuntimeServices.AddArrays(typeof(GameObject), all_obj, GameObject.FindGameObjectsWithTag("Player")) as GameObject[]);
             intersect_some_hero = 0;
             i = 0;
-            for (; i < Extensions.get_length(all_obj); i++)
+            for (; i < all_obj.Length; i++)
                 if (all_obj[i].gameObject != gameObject && all_obj[i].gameObject.name != "Terrain" && all_obj[i].gameObject.name != "no_cycle" && all_obj[i].gameObject.name != "camera" && all_obj[i] != my_host)
                     if (!(Vector2.Distance(new Vector2(all_obj[i].transform.position.x, all_obj[i].transform.position.z), new Vector2(transform.position.x, transform.position.z)) >= 50))
                         intersect_some_hero = 1;
@@ -216,7 +215,7 @@ public class smeltery_on_button_s : MonoBehaviour
             {
                 all_units = GameObject.FindGameObjectsWithTag("unit");
                 i = 0;
-                for (; i < Extensions.get_length(all_units); i++)
+                for (; i < all_units.Length; i++)
                     if (all_units[i].name == "worker")
                     {
                         worker_s2 = (all_units[i].GetComponent("worker_s") as worker_s);
@@ -256,7 +255,7 @@ public class smeltery_on_button_s : MonoBehaviour
                 UnityEngine.Object.Instantiate(smeltery, transform.position, Quaternion.Euler(0, 0, 0));
                 all_units = GameObject.FindGameObjectsWithTag("unit");
                 i = 0;
-                for (; i < Extensions.get_length(all_units); i++)
+                for (; i < all_units.Length; i++)
                     if (all_units[i].name == "worker")
                     {
                         worker_s2 = (all_units[i].GetComponent("worker_s") as worker_s);
@@ -300,7 +299,7 @@ public class smeltery_on_button_s : MonoBehaviour
         {
             all_units = GameObject.FindGameObjectsWithTag("unit");
             i = 0;
-            for (; i < Extensions.get_length(all_units); i++)
+            for (; i < all_units.Length; i++)
                 if (all_units[i].name == "worker")
                 {
                     worker_s2 = (all_units[i].GetComponent("worker_s") as worker_s);

@@ -1,7 +1,6 @@
 using System;
 using Boo.Lang.Runtime;
 using UnityEngine;
-using UnityScript.Lang;
 
 [Serializable]
 public class spider_s : MonoBehaviour
@@ -465,7 +464,7 @@ public class spider_s : MonoBehaviour
         int rend_index = 0;
         Component[] all_rends = renderers;
         int rends_count = 0;
-        rends_count = Extensions.get_length(all_rends);
+        rends_count = all_rends.Length;
         for (; rend_index < rends_count; rend_index++)
         {
             all_rends[rend_index].renderer.enabled = false;
@@ -806,7 +805,7 @@ public class spider_s : MonoBehaviour
         int mesh_index = 0;
         Component[] all_meshes = renderers;
         int meshes_count = 0;
-        meshes_count = Extensions.get_length(all_meshes);
+        meshes_count = all_meshes.Length;
         for (; mesh_index < meshes_count; mesh_index++)
         {
             if (all_meshes[mesh_index].renderer.gameObject.name == "cannon0" || all_meshes[mesh_index].renderer.gameObject.name == "cannon1" || all_meshes[mesh_index].renderer.gameObject.name == "cannon2" || all_meshes[mesh_index].renderer.gameObject.name == "cannon3" || all_meshes[mesh_index].renderer.gameObject.name == "cannon4" || all_meshes[mesh_index].renderer.gameObject.name == "cannon5") cannon_mesh = all_meshes[mesh_index].renderer.gameObject;
@@ -834,7 +833,7 @@ public class spider_s : MonoBehaviour
         // The shell points are found by child name. Every cannon branch reads one of them, so a
         // missing one breaks firing for that cannon.
         all_childs = gameObject.GetComponentsInChildren(typeof(Transform));
-        for (i = 0; i < Extensions.get_length(all_childs); i++)
+        for (i = 0; i < all_childs.Length; i++)
         {
             if (all_childs[i].gameObject.name == "shell_point") shell_point = all_childs[i].gameObject;
             if (all_childs[i].gameObject.name == "shell_point1") shell_point1 = all_childs[i].gameObject;
@@ -1100,12 +1099,12 @@ public class spider_s : MonoBehaviour
             if (enemy == null)
             {
                 nearest_enemy_count = 0f;
-                for (i = 0; i < Extensions.get_length(nearest_enemy); i++)
+                for (i = 0; i < nearest_enemy.Length; i++)
                     nearest_enemy[i] = null;
                 all_enemy = GameObject.FindGameObjectsWithTag("enemy");
                 all_enemy = (GameObject[])RuntimeServices.AddArrays(typeof(GameObject), all_enemy, GameObject.FindGameObjectsWithTag("enemy_building"));
-                nearest_enemy = new GameObject[Extensions.get_length(all_enemy)];
-                for (i = 0; i < Extensions.get_length(all_enemy); i++)
+                nearest_enemy = new GameObject[all_enemy.Length];
+                for (i = 0; i < all_enemy.Length; i++)
                     if (!(Vector2.Distance(new Vector2(all_enemy[i].transform.position.x, all_enemy[i].transform.position.z), new Vector2(transform.position.x, transform.position.z)) >= look_rad))
                     {
                         // nearest_enemy has a slot for every enemy found. Only objects within
@@ -1453,7 +1452,7 @@ public class spider_s : MonoBehaviour
                 if (!Input.GetKey(KeyCode.LeftShift))
                 {
                     all_units = GameObject.FindGameObjectsWithTag("unit");
-                    for (i = 0; i < Extensions.get_length(all_units); i++)
+                    for (i = 0; i < all_units.Length; i++)
                         all_units[i].SendMessage("unselected");
                 }
 

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using UnityScript.Lang;
 
 /// <summary>
 /// Unit controller driven by numeric flags, not enums; 1 means on and 0 means off. The cycle runs:
@@ -525,8 +524,8 @@ public class worker_s : MonoBehaviour
 					// This maps Random.value in [0,1] onto an index in [-1, n-1]. For example,
 					// with n=3 and a value of 0.5, Ceil(1.5)-1 gives 1. A value of exactly 0
 					// yields -1, which matches no index in the loop that follows.
-					random_smeltery = (int)(Mathf.Ceil(UnityEngine.Random.value * (float)Extensions.get_length(all_smeltery)) - 1f);
-					for (i = 0; i < Extensions.get_length(all_smeltery); i++)
+					random_smeltery = (int)(Mathf.Ceil(UnityEngine.Random.value * all_smeltery.Length) - 1f);
+					for (i = 0; i < all_smeltery.Length; i++)
 					{
 						if (i == random_smeltery)
 						{
@@ -581,7 +580,7 @@ public class worker_s : MonoBehaviour
 			{
 				one_create = 1;
 				all_buttons = GameObject.FindGameObjectsWithTag("worker_buttons");
-				for (i = 0; i < Extensions.get_length(all_buttons); i++)
+				for (i = 0; i < all_buttons.Length; i++)
 				{
 					UnityEngine.Object.Destroy(all_buttons[i]);
 				}
@@ -634,10 +633,10 @@ public class worker_s : MonoBehaviour
 						ef.particleEmitter.emit = false;
 						// With no smelters tagged, the unit keeps drilling state and retries every
 						// 16 ticks until one exists.
-						if (Extensions.get_length(all_smeltery) != 0)
+						if (all_smeltery.Length != 0)
 						{
-							random_smeltery = (int)(Mathf.Ceil(UnityEngine.Random.value * (float)Extensions.get_length(all_smeltery)) - 1f);
-							for (i = 0; i < Extensions.get_length(all_smeltery); i++)
+							random_smeltery = (int)(Mathf.Ceil(UnityEngine.Random.value * all_smeltery.Length) - 1f);
+							for (i = 0; i < all_smeltery.Length; i++)
 							{
 								if (i == random_smeltery)
 								{
@@ -950,12 +949,12 @@ public class worker_s : MonoBehaviour
 	{
 		select = 1;
 		all_gui = GameObject.FindGameObjectsWithTag("plant_buttons");
-		for (i = 0; i < Extensions.get_length(all_gui); i++)
+		for (i = 0; i < all_gui.Length; i++)
 		{
 			UnityEngine.Object.Destroy(all_gui[i]);
 		}
 		all_parts = GameObject.FindGameObjectsWithTag("part_buttons");
-		for (i = 0; i < Extensions.get_length(all_parts); i++)
+		for (i = 0; i < all_parts.Length; i++)
 		{
 			UnityEngine.Object.Destroy(all_parts[i]);
 		}
@@ -974,7 +973,7 @@ public class worker_s : MonoBehaviour
 	public virtual void OnMouseDown()
 	{
 		// Selection is ignored while paused or during build placement.
-		if (!enabled || Extensions.get_length(GameObject.FindGameObjectsWithTag("before_build")) != 0 || cursor_s.before_build != 0)
+		if (!enabled || GameObject.FindGameObjectsWithTag("before_build").Length != 0 || cursor_s.before_build != 0)
 		{
 			return;
 		}
@@ -1015,17 +1014,17 @@ public class worker_s : MonoBehaviour
 		if (!Input.GetKey(KeyCode.LeftShift))
 		{
 			all_units = GameObject.FindGameObjectsWithTag("unit");
-			for (i = 0; i < Extensions.get_length(all_units); i++)
+			for (i = 0; i < all_units.Length; i++)
 			{
 				all_units[i].SendMessage("unselected");
 			}
 			all_gui = GameObject.FindGameObjectsWithTag("plant_buttons");
-			for (i = 0; i < Extensions.get_length(all_gui); i++)
+			for (i = 0; i < all_gui.Length; i++)
 			{
 				UnityEngine.Object.Destroy(all_gui[i]);
 			}
 			all_parts = GameObject.FindGameObjectsWithTag("part_buttons");
-			for (i = 0; i < Extensions.get_length(all_parts); i++)
+			for (i = 0; i < all_parts.Length; i++)
 			{
 				UnityEngine.Object.Destroy(all_parts[i]);
 			}

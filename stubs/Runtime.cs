@@ -1,13 +1,5 @@
-// Stand-in for the engine's script runtime: the two helpers that the compiled scripts call.
+// Stand-in for the engine's script runtime: the array helper that the compiled scripts call.
 using System;
-
-namespace UnityScript.Lang
-{
-	public static class Extensions
-	{
-		public static int get_length(Array a) { return a.Length; }
-	}
-}
 
 namespace Boo.Lang.Runtime
 {
