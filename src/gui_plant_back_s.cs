@@ -64,10 +64,10 @@ public class gui_plant_back_s : UnityEngine.MonoBehaviour
 
     public virtual void Start()
     {
-        this.x = (((float)(UnityEngine.Screen.width * 0.3100003f)));
-        this.y = (((float)(UnityEngine.Screen.height * 0.6559986f)));
-        this.width = (((float)(UnityEngine.Screen.width * 0.3720004f)));
-        this.height = (((float)(UnityEngine.Screen.height * 0.3480003f)));
+        this.x = UnityEngine.Screen.width * 0.3100003f;
+        this.y = UnityEngine.Screen.height * 0.6559986f;
+        this.width = UnityEngine.Screen.width * 0.3720004f;
+        this.height = UnityEngine.Screen.height * 0.3480003f;
         // The mask values are set but no code here reads them. The centring branches cannot run
         // while the mask equals the rect.
         this.mask_width = this.width;
@@ -92,7 +92,7 @@ public class gui_plant_back_s : UnityEngine.MonoBehaviour
         // behind, so this panel stays under the depth 0 slots.
         UnityEngine.GUI.depth = 1;
         UnityEngine.GUIUtility.ScaleAroundPivot(new UnityEngine.Vector2(this.scale, this.scale), new UnityEngine.Vector2(this.x + this.width / 2, this.y + this.height / 2));
-        UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(this.x, this.y, this.width, this.height), ((UnityEngine.Texture)this.button_image));
+        UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(this.x, this.y, this.width, this.height), this.button_image);
     }
 
     public virtual void Main()

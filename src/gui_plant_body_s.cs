@@ -117,10 +117,10 @@ public class gui_plant_body_s : UnityEngine.MonoBehaviour
         {
             this.image_body0 = this.image_body0_rus;
         }
-        this.x = (((float)(UnityEngine.Screen.width * 0.4020005f)));
-        this.y = (((float)(UnityEngine.Screen.height * 0.8219965f)));
-        this.width = (((float)(UnityEngine.Screen.width * 0.08599997f)));
-        this.height = (((float)(UnityEngine.Screen.height * 0.1379999f)));
+        this.x = UnityEngine.Screen.width * 0.4020005f;
+        this.y = UnityEngine.Screen.height * 0.8219965f;
+        this.width = UnityEngine.Screen.width * 0.08599997f;
+        this.height = UnityEngine.Screen.height * 0.1379999f;
         this.mask_width = this.width;
         this.mask_height = this.height;
         this.mask_x = this.x;
@@ -149,8 +149,8 @@ public class gui_plant_body_s : UnityEngine.MonoBehaviour
         // The five-frame wait matches the one on the choice buttons.
         if (this.time == 5)
         {
-            this.mouse_x = (((float)UnityEngine.Input.mousePosition.x));
-            this.mouse_y = (((float)(UnityEngine.Screen.height - UnityEngine.Input.mousePosition.y)));
+            this.mouse_x = UnityEngine.Input.mousePosition.x;
+            this.mouse_y = UnityEngine.Screen.height - UnityEngine.Input.mousePosition.y;
             if (UnityEngine.Input.touchCount > 0)
             {
                 if (UnityEngine.Input.GetTouch(0).phase == UnityEngine.TouchPhase.Began)
@@ -164,8 +164,8 @@ public class gui_plant_body_s : UnityEngine.MonoBehaviour
                 this.i = 0;
                 while (this.i < UnityEngine.Input.touchCount)
                 {
-                    this.touch_x = (((float)UnityEngine.Input.GetTouch(i).position.x));
-                    this.touch_y = (((float)UnityEngine.Screen.height - UnityEngine.Input.GetTouch(i).position.y));
+                    this.touch_x = UnityEngine.Input.GetTouch(i).position.x;
+                    this.touch_y = UnityEngine.Screen.height - UnityEngine.Input.GetTouch(i).position.y;
                     if (!(this.touch_x <= this.mask_x) && !(this.touch_x >= this.mask_x + this.mask_width) && !(this.touch_y <= this.mask_y) && !(this.touch_y >= this.mask_y + this.mask_height))
                     {
                         this.scale = 1.1f;
@@ -218,38 +218,38 @@ public class gui_plant_body_s : UnityEngine.MonoBehaviour
         // A nonzero process greys the button and, in press, blocks it.
         if (!(this.plant_s.process <= 0))
         {
-            UnityEngine.GUI.color = new UnityEngine.Color(0.3f, 0.3f, 0.3f, ((float)1));
+            UnityEngine.GUI.color = new UnityEngine.Color(0.3f, 0.3f, 0.3f, 1);
         }
         else
         {
-            UnityEngine.GUI.color = new UnityEngine.Color(((float)1), ((float)1), ((float)1), ((float)1));
+            UnityEngine.GUI.color = new UnityEngine.Color(1, 1, 1, 1);
         }
         UnityEngine.GUIUtility.ScaleAroundPivot(new UnityEngine.Vector2(this.scale, this.scale), new UnityEngine.Vector2(this.x + this.width / 2, this.y + this.height / 2));
-        UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(this.x, this.y, this.width, this.height), ((UnityEngine.Texture)this.button_image));
+        UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(this.x, this.y, this.width, this.height), this.button_image);
         // A value outside 0 to 5 draws only the frame, with no part image.
         if (this.curr_body == 0)
         {
-            UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(this.x, this.y, this.width, this.height), ((UnityEngine.Texture)this.image_body0));
+            UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(this.x, this.y, this.width, this.height), this.image_body0);
         }
         if (this.curr_body == 1)
         {
-            UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(this.x, this.y, this.width, this.height), ((UnityEngine.Texture)this.image_body1));
+            UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(this.x, this.y, this.width, this.height), this.image_body1);
         }
         if (this.curr_body == 2)
         {
-            UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(this.x, this.y, this.width, this.height), ((UnityEngine.Texture)this.image_body2));
+            UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(this.x, this.y, this.width, this.height), this.image_body2);
         }
         if (this.curr_body == 3)
         {
-            UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(this.x, this.y, this.width, this.height), ((UnityEngine.Texture)this.image_body3));
+            UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(this.x, this.y, this.width, this.height), this.image_body3);
         }
         if (this.curr_body == 4)
         {
-            UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(this.x, this.y, this.width, this.height), ((UnityEngine.Texture)this.image_body4));
+            UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(this.x, this.y, this.width, this.height), this.image_body4);
         }
         if (this.curr_body == 5)
         {
-            UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(this.x, this.y, this.width, this.height), ((UnityEngine.Texture)this.image_body5));
+            UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(this.x, this.y, this.width, this.height), this.image_body5);
         }
     }
 
@@ -263,28 +263,28 @@ public class gui_plant_body_s : UnityEngine.MonoBehaviour
     {
         if (this.plant_s.process == 0)
         {
-            UnityEngine.Object.Instantiate(((UnityEngine.Object)this.sound_select), this.transform.position, UnityEngine.Quaternion.Euler(((float)0), ((float)0), ((float)0)));
+            UnityEngine.Object.Instantiate(this.sound_select, this.transform.position, UnityEngine.Quaternion.Euler(0, 0, 0));
             this.all_parts = UnityEngine.GameObject.FindGameObjectsWithTag("part_buttons");
             this.i = 0;
             while (this.i < this.all_parts.Length)
             {
-                UnityEngine.Object.Destroy(((UnityEngine.Object)this.all_parts[this.i]));
+                UnityEngine.Object.Destroy(this.all_parts[this.i]);
                 ++ this.i;
             }
-            this.plant_part_leg0_s = ((UnityEngine.GameObject)UnityEngine.Object.Instantiate(((UnityEngine.Object)this.part_leg0), UnityEngine.Vector3.zero, UnityEngine.Quaternion.Euler(((float)0), ((float)0), ((float)0)))).GetComponent("plant_part_leg0_s") as plant_part_leg0_s;
-            this.plant_part_leg1_s = ((UnityEngine.GameObject)UnityEngine.Object.Instantiate(((UnityEngine.Object)this.part_leg1), UnityEngine.Vector3.zero, UnityEngine.Quaternion.Euler(((float)0), ((float)0), ((float)0)))).GetComponent("plant_part_leg1_s") as plant_part_leg1_s;
-            this.plant_part_leg2_s = ((UnityEngine.GameObject)UnityEngine.Object.Instantiate(((UnityEngine.Object)this.part_leg2), UnityEngine.Vector3.zero, UnityEngine.Quaternion.Euler(((float)0), ((float)0), ((float)0)))).GetComponent("plant_part_leg2_s") as plant_part_leg2_s;
-            this.plant_part_leg3_s = ((UnityEngine.GameObject)UnityEngine.Object.Instantiate(((UnityEngine.Object)this.part_leg3), UnityEngine.Vector3.zero, UnityEngine.Quaternion.Euler(((float)0), ((float)0), ((float)0)))).GetComponent("plant_part_leg3_s") as plant_part_leg3_s;
-            this.plant_part_leg4_s = ((UnityEngine.GameObject)UnityEngine.Object.Instantiate(((UnityEngine.Object)this.part_leg4), UnityEngine.Vector3.zero, UnityEngine.Quaternion.Euler(((float)0), ((float)0), ((float)0)))).GetComponent("plant_part_leg4_s") as plant_part_leg4_s;
-            this.plant_part_leg5_s = ((UnityEngine.GameObject)UnityEngine.Object.Instantiate(((UnityEngine.Object)this.part_leg5), UnityEngine.Vector3.zero, UnityEngine.Quaternion.Euler(((float)0), ((float)0), ((float)0)))).GetComponent("plant_part_leg5_s") as plant_part_leg5_s;
+            this.plant_part_leg0_s = ((UnityEngine.GameObject)UnityEngine.Object.Instantiate(this.part_leg0, UnityEngine.Vector3.zero, UnityEngine.Quaternion.Euler(0, 0, 0))).GetComponent("plant_part_leg0_s") as plant_part_leg0_s;
+            this.plant_part_leg1_s = ((UnityEngine.GameObject)UnityEngine.Object.Instantiate(this.part_leg1, UnityEngine.Vector3.zero, UnityEngine.Quaternion.Euler(0, 0, 0))).GetComponent("plant_part_leg1_s") as plant_part_leg1_s;
+            this.plant_part_leg2_s = ((UnityEngine.GameObject)UnityEngine.Object.Instantiate(this.part_leg2, UnityEngine.Vector3.zero, UnityEngine.Quaternion.Euler(0, 0, 0))).GetComponent("plant_part_leg2_s") as plant_part_leg2_s;
+            this.plant_part_leg3_s = ((UnityEngine.GameObject)UnityEngine.Object.Instantiate(this.part_leg3, UnityEngine.Vector3.zero, UnityEngine.Quaternion.Euler(0, 0, 0))).GetComponent("plant_part_leg3_s") as plant_part_leg3_s;
+            this.plant_part_leg4_s = ((UnityEngine.GameObject)UnityEngine.Object.Instantiate(this.part_leg4, UnityEngine.Vector3.zero, UnityEngine.Quaternion.Euler(0, 0, 0))).GetComponent("plant_part_leg4_s") as plant_part_leg4_s;
+            this.plant_part_leg5_s = ((UnityEngine.GameObject)UnityEngine.Object.Instantiate(this.part_leg5, UnityEngine.Vector3.zero, UnityEngine.Quaternion.Euler(0, 0, 0))).GetComponent("plant_part_leg5_s") as plant_part_leg5_s;
             // my_button must be set in this same call, before the clones' Start runs on a later
             // frame, since their Start and press read its name to find this slot.
-            this.plant_part_leg0_s.my_button = ((UnityEngine.Component)this).gameObject;
-            this.plant_part_leg1_s.my_button = ((UnityEngine.Component)this).gameObject;
-            this.plant_part_leg2_s.my_button = ((UnityEngine.Component)this).gameObject;
-            this.plant_part_leg3_s.my_button = ((UnityEngine.Component)this).gameObject;
-            this.plant_part_leg4_s.my_button = ((UnityEngine.Component)this).gameObject;
-            this.plant_part_leg5_s.my_button = ((UnityEngine.Component)this).gameObject;
+            this.plant_part_leg0_s.my_button = this.gameObject;
+            this.plant_part_leg1_s.my_button = this.gameObject;
+            this.plant_part_leg2_s.my_button = this.gameObject;
+            this.plant_part_leg3_s.my_button = this.gameObject;
+            this.plant_part_leg4_s.my_button = this.gameObject;
+            this.plant_part_leg5_s.my_button = this.gameObject;
         }
     }
 

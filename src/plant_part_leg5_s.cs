@@ -118,10 +118,10 @@ public class plant_part_leg5_s : UnityEngine.MonoBehaviour
     public virtual void Start()
     {
         this.lang = UnityEngine.PlayerPrefs.GetString("lang");
-        this.x = (((float)(UnityEngine.Screen.width * 0.268f)));
-        this.y = (((float)(UnityEngine.Screen.height * 0.55f)));
-        this.width = (((float)(UnityEngine.Screen.width * 0.07599998f)));
-        this.height = (((float)(UnityEngine.Screen.height * 0.1059999f)));
+        this.x = UnityEngine.Screen.width * 0.268f;
+        this.y = UnityEngine.Screen.height * 0.55f;
+        this.width = UnityEngine.Screen.width * 0.07599998f;
+        this.height = UnityEngine.Screen.height * 0.1059999f;
         // Example: on a 1000-pixel-wide screen the width is 76, so x goes from 268 to 268 + 380 =
         // 648.
         this.x += this.width * 5;
@@ -264,8 +264,8 @@ public class plant_part_leg5_s : UnityEngine.MonoBehaviour
         }
         if (this.time == 5)
         {
-            this.mouse_x = (((float)UnityEngine.Input.mousePosition.x));
-            this.mouse_y = (((float)(UnityEngine.Screen.height - UnityEngine.Input.mousePosition.y)));
+            this.mouse_x = UnityEngine.Input.mousePosition.x;
+            this.mouse_y = UnityEngine.Screen.height - UnityEngine.Input.mousePosition.y;
             // Touch checks turn on only after a touch begins and stay on afterwards.
             if (UnityEngine.Input.touchCount > 0)
             {
@@ -279,8 +279,8 @@ public class plant_part_leg5_s : UnityEngine.MonoBehaviour
                 this.i = 0;
                 while (this.i < UnityEngine.Input.touchCount)
                 {
-                    this.touch_x = (((float)UnityEngine.Input.GetTouch(i).position.x));
-                    this.touch_y = (((float)UnityEngine.Screen.height - UnityEngine.Input.GetTouch(i).position.y));
+                    this.touch_x = UnityEngine.Input.GetTouch(i).position.x;
+                    this.touch_y = UnityEngine.Screen.height - UnityEngine.Input.GetTouch(i).position.y;
                     // The bounds are strict, so a touch exactly on the edge misses. Any finger
                     // inside the button enlarges it, but only a touch that begins there counts as
                     // a press.
@@ -344,28 +344,28 @@ public class plant_part_leg5_s : UnityEngine.MonoBehaviour
             // ScaleAroundPivot changes GUI.matrix, and OnGUI calls in later scripts see that
             // change. The pivot is the button's centre, so it grows in place.
             UnityEngine.GUIUtility.ScaleAroundPivot(new UnityEngine.Vector2(this.scale, this.scale), new UnityEngine.Vector2(this.x + this.width / 2, this.y + this.height / 2));
-            UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(this.x, this.y, this.width, this.height), ((UnityEngine.Texture)this.button_image));
+            UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(this.x, this.y, this.width, this.height), this.button_image);
             if (this.my_button.name == "gui_plant_leg1(Clone)" || this.my_button.name == "gui_plant_leg2(Clone)" || this.my_button.name == "gui_plant_leg3(Clone)" || this.my_button.name == "gui_plant_leg4(Clone)" || this.my_button.name == "gui_plant_leg5(Clone)" || this.my_button.name == "gui_plant_leg6(Clone)")
             {
-                UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(this.x, this.y, this.width, this.height), ((UnityEngine.Texture)this.image_leg));
+                UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(this.x, this.y, this.width, this.height), this.image_leg);
             }
             if (this.my_button.name == "gui_plant_body(Clone)")
             {
-                UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(this.x, this.y, this.width, this.height), ((UnityEngine.Texture)this.image_body));
+                UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(this.x, this.y, this.width, this.height), this.image_body);
             }
             if (this.my_button.name == "gui_plant_cannon(Clone)")
             {
-                UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(this.x, this.y, this.width, this.height), ((UnityEngine.Texture)this.image_cannon));
+                UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(this.x, this.y, this.width, this.height), this.image_cannon);
             }
             if (this.available == 1)
             {
                 // The label follows the cursor, 40 pixels above it. It is drawn only while the
                 // option is unlocked.
-                UnityEngine.GUI.Label(new UnityEngine.Rect(((float)UnityEngine.Input.mousePosition.x), ((float)(UnityEngine.Screen.height - UnityEngine.Input.mousePosition.y - 40)), ((float)100), ((float)100)), this.text, this.font);
+                UnityEngine.GUI.Label(new UnityEngine.Rect(UnityEngine.Input.mousePosition.x, UnityEngine.Screen.height - UnityEngine.Input.mousePosition.y - 40, 100, 100), this.text, this.font);
             }
             if (this.available == 0)
             {
-                UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(this.x, this.y, this.width, this.height), ((UnityEngine.Texture)this.@lock));
+                UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(this.x, this.y, this.width, this.height), this.@lock);
             }
         }
     }
@@ -382,7 +382,7 @@ public class plant_part_leg5_s : UnityEngine.MonoBehaviour
         {
             // The sound is spawned as its own object so it keeps playing after this button is
             // destroyed.
-            UnityEngine.Object.Instantiate(((UnityEngine.Object)this.sound_select), this.transform.position, UnityEngine.Quaternion.Euler(((float)0), ((float)0), ((float)0)));
+            UnityEngine.Object.Instantiate(this.sound_select, this.transform.position, UnityEngine.Quaternion.Euler(0, 0, 0));
             if (my_button.name == "gui_plant_leg1(Clone)")
             {
                 this.my_gui_plant_leg1.curr_leg = 5;
@@ -437,7 +437,7 @@ public class plant_part_leg5_s : UnityEngine.MonoBehaviour
             int part_i = 0;
             while (part_i < this.all_parts.Length)
             {
-                UnityEngine.Object.Destroy(((UnityEngine.Object)this.all_parts[part_i]));
+                UnityEngine.Object.Destroy(this.all_parts[part_i]);
                 ++ part_i;
             }
         }

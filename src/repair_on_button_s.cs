@@ -103,12 +103,12 @@ public class repair_on_button_s : UnityEngine.MonoBehaviour
                 this.transform.position = temp_vector1;
             }
             this.all_obj = UnityEngine.GameObject.FindGameObjectsWithTag("for_allow");
-            this.all_obj = ((UnityEngine.GameObject[])(Boo.Lang.Runtime.RuntimeServices.AddArrays(typeof(UnityEngine.GameObject), ((System.Array)(this.all_obj)), ((System.Array)(UnityEngine.GameObject.FindGameObjectsWithTag("unit"))))));
-            this.all_obj = ((UnityEngine.GameObject[])(Boo.Lang.Runtime.RuntimeServices.AddArrays(typeof(UnityEngine.GameObject), ((System.Array)(this.all_obj)), ((System.Array)(UnityEngine.GameObject.FindGameObjectsWithTag("enemy"))))));
-            this.all_obj = ((UnityEngine.GameObject[])(Boo.Lang.Runtime.RuntimeServices.AddArrays(typeof(UnityEngine.GameObject), ((System.Array)(this.all_obj)), ((System.Array)(UnityEngine.GameObject.FindGameObjectsWithTag("building"))))));
-            this.all_obj = ((UnityEngine.GameObject[])(Boo.Lang.Runtime.RuntimeServices.AddArrays(typeof(UnityEngine.GameObject), ((System.Array)(this.all_obj)), ((System.Array)(UnityEngine.GameObject.FindGameObjectsWithTag("enemy_building"))))));
-            this.all_obj = ((UnityEngine.GameObject[])(Boo.Lang.Runtime.RuntimeServices.AddArrays(typeof(UnityEngine.GameObject), ((System.Array)(this.all_obj)), ((System.Array)(UnityEngine.GameObject.FindGameObjectsWithTag("smeltery"))))));
-            this.all_obj = ((UnityEngine.GameObject[])(Boo.Lang.Runtime.RuntimeServices.AddArrays(typeof(UnityEngine.GameObject), ((System.Array)(this.all_obj)), ((System.Array)(UnityEngine.GameObject.FindGameObjectsWithTag("Player"))))));
+            this.all_obj = (UnityEngine.GameObject[])Boo.Lang.Runtime.RuntimeServices.AddArrays(typeof(UnityEngine.GameObject), this.all_obj, UnityEngine.GameObject.FindGameObjectsWithTag("unit"));
+            this.all_obj = (UnityEngine.GameObject[])Boo.Lang.Runtime.RuntimeServices.AddArrays(typeof(UnityEngine.GameObject), this.all_obj, UnityEngine.GameObject.FindGameObjectsWithTag("enemy"));
+            this.all_obj = (UnityEngine.GameObject[])Boo.Lang.Runtime.RuntimeServices.AddArrays(typeof(UnityEngine.GameObject), this.all_obj, UnityEngine.GameObject.FindGameObjectsWithTag("building"));
+            this.all_obj = (UnityEngine.GameObject[])Boo.Lang.Runtime.RuntimeServices.AddArrays(typeof(UnityEngine.GameObject), this.all_obj, UnityEngine.GameObject.FindGameObjectsWithTag("enemy_building"));
+            this.all_obj = (UnityEngine.GameObject[])Boo.Lang.Runtime.RuntimeServices.AddArrays(typeof(UnityEngine.GameObject), this.all_obj, UnityEngine.GameObject.FindGameObjectsWithTag("smeltery"));
+            this.all_obj = (UnityEngine.GameObject[])Boo.Lang.Runtime.RuntimeServices.AddArrays(typeof(UnityEngine.GameObject), this.all_obj, UnityEngine.GameObject.FindGameObjectsWithTag("Player"));
             // A value of 1 means blocked (red).
             int can_build = 0;
             for (this.i = 0; (this.i<this.all_obj.Length); this.i++) {
@@ -137,7 +137,7 @@ public class repair_on_button_s : UnityEngine.MonoBehaviour
                     UnityEngine.Vector3 temp_vector2 = this.transform.localScale;
                     temp_vector2.y = temp_float;
                     this.transform.localScale = temp_vector2;
-                    UnityEngine.GameObject build_effect = ((UnityEngine.GameObject)(UnityEngine.Object.Instantiate(this.ef, this.transform.position, this.transform.rotation)));
+                    UnityEngine.GameObject build_effect = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(this.ef, this.transform.position, this.transform.rotation);
                     build_effect.transform.parent = this.transform;
                     UnityEngine.Object.Instantiate(this.sound_build_start, this.transform.position, UnityEngine.Quaternion.Euler(0, 0, 0));
                     this.cursor_s.before_build = 0;
