@@ -85,10 +85,10 @@ public class mission3_s : MonoBehaviour
         }
         // All sizes are fractions of the screen, so the layout follows the resolution. Example at
         // 1280 wide: width = 253.44 and x = 10.24 + 2 * 253.44 = 517.12.
-        this.x = (float)Screen.width * 0.008f;
-        this.y = (float)Screen.height * 0.4f;
-        this.width = (float)Screen.width * 0.198f;
-        this.height = (float)Screen.height * 0.2220001f;
+        this.x = Screen.width * 0.008f;
+        this.y = Screen.height * 0.4f;
+        this.width = Screen.width * 0.198f;
+        this.height = Screen.height * 0.2220001f;
         // Shifts right by two button widths so the buttons sit side by side without overlap:
         // mission 3 takes slot index 2.
         this.x += this.width * 2;
@@ -136,7 +136,7 @@ public class mission3_s : MonoBehaviour
             this.mouse_x = Input.mousePosition.x;
             // Input positions count y from the bottom of the screen, but GUI rects count from the
             // top, so y is flipped before comparing.
-            this.mouse_y = (float)Screen.height - Input.mousePosition.y;
+            this.mouse_y = Screen.height - Input.mousePosition.y;
             // Touch handling stays off until a touch has begun at least once. After that it stays
             // on for the life of the object.
             if (Input.touchCount > 0 && Input.GetTouch(0).phase == TouchPhase.Began)
@@ -149,7 +149,7 @@ public class mission3_s : MonoBehaviour
                 while (this.i < Input.touchCount)
                 {
                     this.touch_x = Input.GetTouch(this.i).position.x;
-                    this.touch_y = (float)Screen.height - Input.GetTouch(this.i).position.y;
+                    this.touch_y = Screen.height - Input.GetTouch(this.i).position.y;
                     // Strict inequalities, so a point exactly on an edge does not count as inside.
                     if (!(this.touch_x <= this.mask_x) && !(this.touch_x >= this.mask_x + this.mask_width) && !(this.touch_y <= this.mask_y) && !(this.touch_y >= this.mask_y + this.mask_height))
                     {
@@ -168,7 +168,7 @@ public class mission3_s : MonoBehaviour
             // The mouse hover and click path runs only in the Windows player and editor.
             if (Application.platform == RuntimePlatform.WindowsPlayer || Application.platform == RuntimePlatform.WindowsEditor)
             {
-                if (!((float)Screen.height - Input.mousePosition.y <= this.y) && !((float)Screen.height - Input.mousePosition.y >= this.y + this.height) && !(Input.mousePosition.x <= this.x) && !(Input.mousePosition.x >= this.x + this.width))
+                if (!(Screen.height - Input.mousePosition.y <= this.y) && !(Screen.height - Input.mousePosition.y >= this.y + this.height) && !(Input.mousePosition.x <= this.x) && !(Input.mousePosition.x >= this.x + this.width))
                 {
                     this.scale = 1.05f;
                     if (Input.GetMouseButton(0))

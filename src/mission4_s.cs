@@ -81,10 +81,10 @@ public class mission4_s : MonoBehaviour
             this.lock_me = 0;
         }
         // Example at 1280 wide: width = 253.44 and x = 10.24 + 3 * 253.44 = 770.56.
-        this.x = (float)Screen.width * 0.008f;
-        this.y = (float)Screen.height * 0.4f;
-        this.width = (float)Screen.width * 0.198f;
-        this.height = (float)Screen.height * 0.2220001f;
+        this.x = Screen.width * 0.008f;
+        this.y = Screen.height * 0.4f;
+        this.width = Screen.width * 0.198f;
+        this.height = Screen.height * 0.2220001f;
         // Three button widths to the right: slot index 3 of the row.
         this.x += this.width * 3;
         // The mask equals the drawn rect, so the centring steps below are no-ops unless the mask
@@ -130,7 +130,7 @@ public class mission4_s : MonoBehaviour
         {
             this.mouse_x = Input.mousePosition.x;
             // Screen y is flipped to match the top-down GUI coordinates used by the rects.
-            this.mouse_y = (float)Screen.height - Input.mousePosition.y;
+            this.mouse_y = Screen.height - Input.mousePosition.y;
             // Touch checks are enabled only after the first touch begins, and stay enabled
             // afterwards.
             if (Input.touchCount > 0 && Input.GetTouch(0).phase == TouchPhase.Began)
@@ -143,7 +143,7 @@ public class mission4_s : MonoBehaviour
                 while (this.i < Input.touchCount)
                 {
                     this.touch_x = Input.GetTouch(this.i).position.x;
-                    this.touch_y = (float)Screen.height - Input.GetTouch(this.i).position.y;
+                    this.touch_y = Screen.height - Input.GetTouch(this.i).position.y;
                     if (!(this.touch_x <= this.mask_x) && !(this.touch_x >= this.mask_x + this.mask_width) && !(this.touch_y <= this.mask_y) && !(this.touch_y >= this.mask_y + this.mask_height))
                     {
                         this.scale = 1.1f;
@@ -161,7 +161,7 @@ public class mission4_s : MonoBehaviour
             {
                 // Hover is tested against the drawn rect, while touch is tested against the mask.
                 // The two are equal as set in Start.
-                if (!((float)Screen.height - Input.mousePosition.y <= this.y) && !((float)Screen.height - Input.mousePosition.y >= this.y + this.height) && !(Input.mousePosition.x <= this.x) && !(Input.mousePosition.x >= this.x + this.width))
+                if (!(Screen.height - Input.mousePosition.y <= this.y) && !(Screen.height - Input.mousePosition.y >= this.y + this.height) && !(Input.mousePosition.x <= this.x) && !(Input.mousePosition.x >= this.x + this.width))
                 {
                     this.scale = 1.05f;
                     if (Input.GetMouseButton(0))

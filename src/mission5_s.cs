@@ -80,10 +80,10 @@ public class mission5_s : MonoBehaviour
         }
         // Example at 1280 wide: width = 253.44 and x = 10.24 + 4 * 253.44 = 1023.99. 0.008 + 5 *
         // 0.198 = 0.998 of the width, so the row just fits on screen.
-        this.x = (float)Screen.width * 0.008f;
-        this.y = (float)Screen.height * 0.4f;
-        this.width = (float)Screen.width * 0.198f;
-        this.height = (float)Screen.height * 0.2220001f;
+        this.x = Screen.width * 0.008f;
+        this.y = Screen.height * 0.4f;
+        this.width = Screen.width * 0.198f;
+        this.height = Screen.height * 0.2220001f;
         // Four button widths to the right: the last slot, index 4.
         this.x += this.width * 4;
         // The mask equals the button, so the offsets below do not move it.
@@ -127,7 +127,7 @@ public class mission5_s : MonoBehaviour
         {
             this.mouse_x = Input.mousePosition.x;
             // Input y is measured from the bottom, GUI y from the top.
-            this.mouse_y = (float)Screen.height - Input.mousePosition.y;
+            this.mouse_y = Screen.height - Input.mousePosition.y;
             // Touch testing starts after the first touch begins.
             if (Input.touchCount > 0 && Input.GetTouch(0).phase == TouchPhase.Began)
             {
@@ -139,7 +139,7 @@ public class mission5_s : MonoBehaviour
                 while (this.i < Input.touchCount)
                 {
                     this.touch_x = Input.GetTouch(this.i).position.x;
-                    this.touch_y = (float)Screen.height - Input.GetTouch(this.i).position.y;
+                    this.touch_y = Screen.height - Input.GetTouch(this.i).position.y;
                     if (!(this.touch_x <= this.mask_x) && !(this.touch_x >= this.mask_x + this.mask_width) && !(this.touch_y <= this.mask_y) && !(this.touch_y >= this.mask_y + this.mask_height))
                     {
                         this.scale = 1.1f;
@@ -156,7 +156,7 @@ public class mission5_s : MonoBehaviour
             if (Application.platform == RuntimePlatform.WindowsPlayer || Application.platform == RuntimePlatform.WindowsEditor)
             {
                 // The mouse path runs only in the Windows player and editor.
-                if (!((float)Screen.height - Input.mousePosition.y <= this.y) && !((float)Screen.height - Input.mousePosition.y >= this.y + this.height) && !(Input.mousePosition.x <= this.x) && !(Input.mousePosition.x >= this.x + this.width))
+                if (!(Screen.height - Input.mousePosition.y <= this.y) && !(Screen.height - Input.mousePosition.y >= this.y + this.height) && !(Input.mousePosition.x <= this.x) && !(Input.mousePosition.x >= this.x + this.width))
                 {
                     this.scale = 1.05f;
                     if (Input.GetMouseButton(0))

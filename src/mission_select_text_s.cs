@@ -71,10 +71,10 @@ public class mission_select_text_s : MonoBehaviour
     {
         // Spans from 2% of the width to about 98.2%, so it is nearly centred. Example at 1280
         // wide: x = 25.6 and width ≈ 1231.35.
-        this.x = (float)Screen.width * 0.02f;
-        this.y = (float)Screen.height * 0.192f;
-        this.width = (float)Screen.width * 0.9619947f;
-        this.height = (float)Screen.height * 0.07f;
+        this.x = Screen.width * 0.02f;
+        this.y = Screen.height * 0.192f;
+        this.width = Screen.width * 0.9619947f;
+        this.height = Screen.height * 0.07f;
         // The mask equals the rect, so the centring below changes nothing.
         this.mask_width = this.width;
         this.mask_height = this.height;

@@ -70,10 +70,10 @@ public class pause_continue_s : MonoBehaviour
     {
         // Sits above the exit button in GUI coordinates: y at 47.8% of the height, versus 23.6%
         // for exit.
-        this.x = (float)Screen.width * 0.3820004f;
-        this.y = (float)Screen.height * 0.4780006f;
-        this.width = (float)Screen.width * 0.2280001f;
-        this.height = (float)Screen.height * 0.192f;
+        this.x = Screen.width * 0.3820004f;
+        this.y = Screen.height * 0.4780006f;
+        this.width = Screen.width * 0.2280001f;
+        this.height = Screen.height * 0.192f;
         // The mask equals the drawn rect, so the mask offsets below are no-ops.
         this.mask_width = this.width;
         this.mask_height = this.height;
@@ -103,7 +103,7 @@ public class pause_continue_s : MonoBehaviour
         {
             this.mouse_x = Input.mousePosition.x;
             // Flips y from the bottom-up input space to the top-down GUI space.
-            this.mouse_y = (float)Screen.height - Input.mousePosition.y;
+            this.mouse_y = Screen.height - Input.mousePosition.y;
             // Touch testing begins only after some touch has begun.
             if (Input.touchCount > 0 && Input.GetTouch(0).phase == TouchPhase.Began)
             {
@@ -116,7 +116,7 @@ public class pause_continue_s : MonoBehaviour
                 while (this.i < Input.touchCount)
                 {
                     this.touch_x = Input.GetTouch(this.i).position.x;
-                    this.touch_y = (float)Screen.height - Input.GetTouch(this.i).position.y;
+                    this.touch_y = Screen.height - Input.GetTouch(this.i).position.y;
                     if (!(this.touch_x <= this.mask_x) && !(this.touch_x >= this.mask_x + this.mask_width) && !(this.touch_y <= this.mask_y) && !(this.touch_y >= this.mask_y + this.mask_height))
                     {
                         this.scale = 1.1f;
@@ -132,7 +132,7 @@ public class pause_continue_s : MonoBehaviour
             }
             if (Application.platform == RuntimePlatform.WindowsPlayer || Application.platform == RuntimePlatform.WindowsEditor)
             {
-                if (!((float)Screen.height - Input.mousePosition.y <= this.y) && !((float)Screen.height - Input.mousePosition.y >= this.y + this.height) && !(Input.mousePosition.x <= this.x) && !(Input.mousePosition.x >= this.x + this.width))
+                if (!(Screen.height - Input.mousePosition.y <= this.y) && !(Screen.height - Input.mousePosition.y >= this.y + this.height) && !(Input.mousePosition.x <= this.x) && !(Input.mousePosition.x >= this.x + this.width))
                 {
                     this.scale = 1.05f;
                     if (Input.GetMouseButton(0))

@@ -70,10 +70,10 @@ public class pause_exit_s : MonoBehaviour
     {
         // Same left edge as the continue button, placed higher on screen: y at 23.6% of the
         // height.
-        this.x = (float)Screen.width * 0.3820004f;
-        this.y = (float)Screen.height * 0.2360001f;
-        this.width = (float)Screen.width * 0.2260001f;
-        this.height = (float)Screen.height * 0.196f;
+        this.x = Screen.width * 0.3820004f;
+        this.y = Screen.height * 0.2360001f;
+        this.width = Screen.width * 0.2260001f;
+        this.height = Screen.height * 0.196f;
         // The mask equals the drawn rect, so the centring below changes nothing.
         this.mask_width = this.width;
         this.mask_height = this.height;
@@ -102,7 +102,7 @@ public class pause_exit_s : MonoBehaviour
         {
             this.mouse_x = Input.mousePosition.x;
             // The mouse y is flipped to GUI coordinates.
-            this.mouse_y = (float)Screen.height - Input.mousePosition.y;
+            this.mouse_y = Screen.height - Input.mousePosition.y;
             // Touch testing begins after the first touch starts.
             if (Input.touchCount > 0 && Input.GetTouch(0).phase == TouchPhase.Began)
             {
@@ -115,7 +115,7 @@ public class pause_exit_s : MonoBehaviour
                 while (this.i < Input.touchCount)
                 {
                     this.touch_x = Input.GetTouch(this.i).position.x;
-                    this.touch_y = (float)Screen.height - Input.GetTouch(this.i).position.y;
+                    this.touch_y = Screen.height - Input.GetTouch(this.i).position.y;
                     if (!(this.touch_x <= this.mask_x) && !(this.touch_x >= this.mask_x + this.mask_width) && !(this.touch_y <= this.mask_y) && !(this.touch_y >= this.mask_y + this.mask_height))
                     {
                         this.scale = 1.1f;
@@ -131,7 +131,7 @@ public class pause_exit_s : MonoBehaviour
             }
             if (Application.platform == RuntimePlatform.WindowsPlayer || Application.platform == RuntimePlatform.WindowsEditor)
             {
-                if (!((float)Screen.height - Input.mousePosition.y <= this.y) && !((float)Screen.height - Input.mousePosition.y >= this.y + this.height) && !(Input.mousePosition.x <= this.x) && !(Input.mousePosition.x >= this.x + this.width))
+                if (!(Screen.height - Input.mousePosition.y <= this.y) && !(Screen.height - Input.mousePosition.y >= this.y + this.height) && !(Input.mousePosition.x <= this.x) && !(Input.mousePosition.x >= this.x + this.width))
                 {
                     this.scale = 1.05f;
                     if (Input.GetMouseButton(0))

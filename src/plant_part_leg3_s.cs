@@ -76,10 +76,10 @@ public class plant_part_leg3_s : MonoBehaviour
         this.lang = PlayerPrefs.GetString("lang");
         // Position and size are fractions of the screen so the row scales with resolution.
         // Example: on a 1000 px wide screen width is about 76 px and x starts at 268 px.
-        this.x = (float)Screen.width * 0.268f;
-        this.y = (float)Screen.height * 0.55f;
-        this.width = (float)Screen.width * 0.07599998f;
-        this.height = (float)Screen.height * 0.1059999f;
+        this.x = Screen.width * 0.268f;
+        this.y = Screen.height * 0.55f;
+        this.width = Screen.width * 0.07599998f;
+        this.height = Screen.height * 0.1059999f;
         // Shifts right by three button widths, giving this button the fourth place in the row. On
         // a 1000 px wide screen x becomes about 268 + 3 * 76 = 496 px.
         this.x = this.x + this.width * 3;
@@ -200,7 +200,7 @@ public class plant_part_leg3_s : MonoBehaviour
         }
         if (this.time == 5) {
             this.mouse_x = Input.mousePosition.x;
-            this.mouse_y = (float)Screen.height - Input.mousePosition.y;
+            this.mouse_y = Screen.height - Input.mousePosition.y;
             // Touch handling only starts after a touch begins while this button exists, so a
             // finger already down when the button appeared does not press it.
             if (Input.touchCount > 0) {
@@ -212,7 +212,7 @@ public class plant_part_leg3_s : MonoBehaviour
                 this.i = 0;
                 while (this.i < Input.touchCount) {
                     this.touch_x = Input.GetTouch(this.i).position.x;
-                    this.touch_y = (float)Screen.height - Input.GetTouch(this.i).position.y;
+                    this.touch_y = Screen.height - Input.GetTouch(this.i).position.y;
                     // Strict comparisons: a touch exactly on the edge of the mask misses. Touch y
                     // is flipped because touch positions count from the bottom while GUI rects
                     // count from the top.
@@ -231,7 +231,7 @@ public class plant_part_leg3_s : MonoBehaviour
             // Mouse hover and click are only handled in the Windows player and editor. On other
             // platforms the tooltip text stays empty.
             if (Application.platform == RuntimePlatform.WindowsPlayer || Application.platform == RuntimePlatform.WindowsEditor) {
-                if (!((float)Screen.height - Input.mousePosition.y <= this.y)) if (!((float)Screen.height - Input.mousePosition.y >= this.y + this.height)) if (!(Input.mousePosition.x <= this.x)) if (!(Input.mousePosition.x >= this.x + this.width)) {
+                if (!(Screen.height - Input.mousePosition.y <= this.y)) if (!(Screen.height - Input.mousePosition.y >= this.y + this.height)) if (!(Input.mousePosition.x <= this.x)) if (!(Input.mousePosition.x >= this.x + this.width)) {
                     this.scale = 1.05f;
                     this.text = this.my_text;
                     if (Input.GetMouseButton(0)) {
@@ -276,7 +276,7 @@ public class plant_part_leg3_s : MonoBehaviour
             if (this.available == 1) {
                 // Tooltip follows the cursor, 40 px above it. It is empty unless the mouse is
                 // hovering.
-                GUI.Label(new Rect(Input.mousePosition.x, (float)Screen.height - Input.mousePosition.y - 40, (float)100, (float)100), this.text, this.font);
+                GUI.Label(new Rect(Input.mousePosition.x, Screen.height - Input.mousePosition.y - 40, 100, 100), this.text, this.font);
             }
             if (this.available == 0) {
                 // Lock icon is drawn last so it covers the part image.

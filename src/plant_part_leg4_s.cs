@@ -76,10 +76,10 @@ public class plant_part_leg4_s : MonoBehaviour
         this.lang = PlayerPrefs.GetString("lang");
         // Position and size are fractions of the screen so the row keeps its proportions at any
         // resolution.
-        this.x = (float)Screen.width * 0.268f;
-        this.y = (float)Screen.height * 0.55f;
-        this.width = (float)Screen.width * 0.07599998f;
-        this.height = (float)Screen.height * 0.1059999f;
+        this.x = Screen.width * 0.268f;
+        this.y = Screen.height * 0.55f;
+        this.width = Screen.width * 0.07599998f;
+        this.height = Screen.height * 0.1059999f;
         // Fifth place in the row: four button widths to the right. On a 1000 px wide screen x is
         // about 268 + 4 * 76 = 572 px, directly after the tier-3 button.
         this.x = this.x + this.width * 4;
@@ -197,7 +197,7 @@ public class plant_part_leg4_s : MonoBehaviour
         }
         if (this.time == 5) {
             this.mouse_x = Input.mousePosition.x;
-            this.mouse_y = (float)Screen.height - Input.mousePosition.y;
+            this.mouse_y = Screen.height - Input.mousePosition.y;
             // Touch input is enabled only after a new touch begins, so a finger still down from
             // opening the menu is ignored.
             if (Input.touchCount > 0) {
@@ -209,7 +209,7 @@ public class plant_part_leg4_s : MonoBehaviour
                 this.i = 0;
                 while (this.i < Input.touchCount) {
                     this.touch_x = Input.GetTouch(this.i).position.x;
-                    this.touch_y = (float)Screen.height - Input.GetTouch(this.i).position.y;
+                    this.touch_y = Screen.height - Input.GetTouch(this.i).position.y;
                     // Hit test with strict bounds; touch y is converted to GUI coordinates, where
                     // y grows downward.
                     if (!(this.touch_x <= this.mask_x) && !(this.touch_x >= this.mask_x + this.mask_width) && !(this.touch_y <= this.mask_y) && !(this.touch_y >= this.mask_y + this.mask_height)) {
@@ -225,7 +225,7 @@ public class plant_part_leg4_s : MonoBehaviour
             }
             // Hover and mouse clicks are only checked in the Windows player and editor.
             if (Application.platform == RuntimePlatform.WindowsPlayer || Application.platform == RuntimePlatform.WindowsEditor) {
-                if (!((float)Screen.height - Input.mousePosition.y <= this.y)) if (!((float)Screen.height - Input.mousePosition.y >= this.y + this.height)) if (!(Input.mousePosition.x <= this.x)) if (!(Input.mousePosition.x >= this.x + this.width)) {
+                if (!(Screen.height - Input.mousePosition.y <= this.y)) if (!(Screen.height - Input.mousePosition.y >= this.y + this.height)) if (!(Input.mousePosition.x <= this.x)) if (!(Input.mousePosition.x >= this.x + this.width)) {
                     this.scale = 1.05f;
                     this.text = this.my_text;
                     if (Input.GetMouseButton(0)) {
@@ -268,7 +268,7 @@ public class plant_part_leg4_s : MonoBehaviour
             if (this.available == 1) {
                 // Tooltip drawn 40 px above the cursor. It is empty unless hovering with the
                 // mouse.
-                GUI.Label(new Rect(Input.mousePosition.x, (float)Screen.height - Input.mousePosition.y - 40, (float)100, (float)100), this.text, this.font);
+                GUI.Label(new Rect(Input.mousePosition.x, Screen.height - Input.mousePosition.y - 40, 100, 100), this.text, this.font);
             }
             if (this.available == 0) {
                 // Lock icon drawn over the part image while the tier is unavailable.

@@ -338,34 +338,34 @@ public class worker_s : MonoBehaviour
 		lang = PlayerPrefs.GetString("lang");
 		gameObject.name = "worker";
 		terr_size = Terrain.activeTerrain.terrainData.size.x;
-		second_hp_scale_width = (float)Screen.width * 0.1f;
+		second_hp_scale_width = Screen.width * 0.1f;
 		second_hp_scale_height = second_hp_scale_width * 0.02f;
 		y_fix = transform.position.y;
 		my_camera = GameObject.Find("camera");
-		exp_x = (float)Screen.width * 0.4660006f;
-		exp_y = (float)Screen.height * 0.935995f;
-		exp_width = (float)Screen.width * 0.182f;
-		exp_height = (float)Screen.height * 0.054f;
-		attack_x = (float)Screen.width * 0.4680006f;
-		attack_y = (float)Screen.height * 0.8919956f;
-		attack_width = (float)Screen.width * 0.182f;
-		attack_height = (float)Screen.height * 0.034f;
-		level_x = (float)Screen.width * 0.4660006f;
-		level_y = (float)Screen.height * 0.8019968f;
-		level_width = (float)Screen.width * 0.184f;
-		level_height = (float)Screen.height * 0.034f;
-		back_x = (float)Screen.width * 0.3440003f;
-		back_y = (float)Screen.height * 0.7559974f;
-		back_width = (float)Screen.width * 0.3080003f;
-		back_height = (float)Screen.height * 0.2420001f;
-		hp_scale_x = (float)Screen.width * 0.4680006f;
-		hp_scale_y = (float)Screen.height * 0.8459962f;
-		hp_scale_width = (float)Screen.width * 0.156f;
-		hp_scale_height = (float)Screen.height * 0.03f;
-		name_x = (float)Screen.width * 0.3700004f;
-		name_y = (float)Screen.height * 0.8119966f;
-		name_width = (float)Screen.width * 0.08799996f;
-		name_height = (float)Screen.height * 0.03f;
+		exp_x = Screen.width * 0.4660006f;
+		exp_y = Screen.height * 0.935995f;
+		exp_width = Screen.width * 0.182f;
+		exp_height = Screen.height * 0.054f;
+		attack_x = Screen.width * 0.4680006f;
+		attack_y = Screen.height * 0.8919956f;
+		attack_width = Screen.width * 0.182f;
+		attack_height = Screen.height * 0.034f;
+		level_x = Screen.width * 0.4660006f;
+		level_y = Screen.height * 0.8019968f;
+		level_width = Screen.width * 0.184f;
+		level_height = Screen.height * 0.034f;
+		back_x = Screen.width * 0.3440003f;
+		back_y = Screen.height * 0.7559974f;
+		back_width = Screen.width * 0.3080003f;
+		back_height = Screen.height * 0.2420001f;
+		hp_scale_x = Screen.width * 0.4680006f;
+		hp_scale_y = Screen.height * 0.8459962f;
+		hp_scale_width = Screen.width * 0.156f;
+		hp_scale_height = Screen.height * 0.03f;
+		name_x = Screen.width * 0.3700004f;
+		name_y = Screen.height * 0.8119966f;
+		name_width = Screen.width * 0.08799996f;
+		name_height = Screen.height * 0.03f;
 		minimap_s = GameObject.Find("gui_drawer").GetComponent("minimap_s") as minimap_s;
 		cursor_s = GameObject.Find("gui_drawer").GetComponent("cursor_s") as cursor_s;
 		renderers = gameObject.GetComponentsInChildren(typeof(Renderer));
@@ -395,8 +395,8 @@ public class worker_s : MonoBehaviour
 			minimap_update = 0;
 			// The minimap dot is recomputed every 50 ticks. Z is flipped because screen Y grows
 			// downward.
-			me_on_minimap_x = minimap_s.map_x + (float)minimap_s.map_width * transform.position.x * terr_size * 2.42E-07f;
-			me_on_minimap_y = minimap_s.map_y + (float)minimap_s.map_height * (terr_size - transform.position.z) * terr_size * 2.4E-07f;
+			me_on_minimap_x = minimap_s.map_x + minimap_s.map_width * transform.position.x * terr_size * 2.42E-07f;
+			me_on_minimap_y = minimap_s.map_y + minimap_s.map_height * (terr_size - transform.position.z) * terr_size * 2.4E-07f;
 		}
 		// The world-to-viewport projection runs only every 31 ticks to decide visibility. On other
 		// ticks, a zeroed coord forces the projection to be recomputed for a visible unit, so the
@@ -427,7 +427,7 @@ public class worker_s : MonoBehaviour
 			second_hp_scale_coord.y *= Screen.height;
 			// Viewport Y points up while GUI Y points down. The bar is then raised 50 pixels above
 			// the unit.
-			second_hp_scale_coord.y = (float)Screen.height - second_hp_scale_coord.y;
+			second_hp_scale_coord.y = Screen.height - second_hp_scale_coord.y;
 			second_hp_scale_coord.y -= 50f;
 		}
 		// While unloading, the unit is forcibly deselected so right-click orders cannot pull it
@@ -983,7 +983,7 @@ public class worker_s : MonoBehaviour
 			gui_s = (gui_plant_back_s)GameObject.Find("gui_plant_back(Clone)").GetComponent("gui_plant_back_s");
 			// Clicks that land on open GUI panels must not select units through them. Mouse Y is
 			// flipped to GUI coordinates before the test.
-			if (Input.mousePosition.x > gui_s.x && Input.mousePosition.x < gui_s.x + gui_s.width && (float)Screen.height - Input.mousePosition.y > gui_s.y && (float)Screen.height - Input.mousePosition.y < gui_s.y + gui_s.height)
+			if (Input.mousePosition.x > gui_s.x && Input.mousePosition.x < gui_s.x + gui_s.width && Screen.height - Input.mousePosition.y > gui_s.y && Screen.height - Input.mousePosition.y < gui_s.y + gui_s.height)
 			{
 				allow_gui = 0;
 			}
@@ -991,7 +991,7 @@ public class worker_s : MonoBehaviour
 		if (GameObject.Find("plant_part_leg0(Clone)") != null)
 		{
 			part_s = (plant_part_leg0_s)GameObject.Find("plant_part_leg0(Clone)").GetComponent("plant_part_leg0_s");
-			if (Input.mousePosition.x > part_s.x && Input.mousePosition.x < part_s.x + part_s.width * 6f && (float)Screen.height - Input.mousePosition.y > part_s.y && (float)Screen.height - Input.mousePosition.y < part_s.y + part_s.height)
+			if (Input.mousePosition.x > part_s.x && Input.mousePosition.x < part_s.x + part_s.width * 6f && Screen.height - Input.mousePosition.y > part_s.y && Screen.height - Input.mousePosition.y < part_s.y + part_s.height)
 			{
 				allow_gui = 0;
 			}
@@ -999,7 +999,7 @@ public class worker_s : MonoBehaviour
 		if (GameObject.Find("worker_buy(Clone)") != null)
 		{
 			worker_buy_s = (worker_buy_s)GameObject.Find("worker_buy(Clone)").GetComponent("worker_buy_s");
-			if (Input.mousePosition.x > worker_buy_s.x && Input.mousePosition.x < worker_buy_s.x + worker_buy_s.width * 6f && (float)Screen.height - Input.mousePosition.y > worker_buy_s.y && (float)Screen.height - Input.mousePosition.y < worker_buy_s.y + worker_buy_s.height)
+			if (Input.mousePosition.x > worker_buy_s.x && Input.mousePosition.x < worker_buy_s.x + worker_buy_s.width * 6f && Screen.height - Input.mousePosition.y > worker_buy_s.y && Screen.height - Input.mousePosition.y < worker_buy_s.y + worker_buy_s.height)
 			{
 				allow_gui = 0;
 			}
@@ -1047,14 +1047,14 @@ public class worker_s : MonoBehaviour
 			// The overhead HP bar shows only when the unit is damaged, visible on screen and not
 			// unloading. It is scaled horizontally around its left edge by hp/max_hp. The matrix
 			// must be reset afterwards or later GUI draws would inherit the scale.
-			GUIUtility.ScaleAroundPivot(new Vector2((float)hp / max_hp, 1f), new Vector2(second_hp_scale_coord.x, second_hp_scale_coord.y));
+			GUIUtility.ScaleAroundPivot(new Vector2(hp / max_hp, 1f), new Vector2(second_hp_scale_coord.x, second_hp_scale_coord.y));
 			GUI.DrawTexture(new Rect(second_hp_scale_coord.x, second_hp_scale_coord.y, second_hp_scale_width, second_hp_scale_height), second_hp_image);
 			GUI.matrix = Matrix4x4.identity;
 		}
 		if (select == 1 && cursor_s.units_count == 1 && hp > 0)
 		{
 			GUI.DrawTexture(new Rect(back_x, back_y, back_width, back_height), gui_back);
-			GUIUtility.ScaleAroundPivot(new Vector2((float)hp / max_hp, 1f), new Vector2(hp_scale_x, hp_scale_y));
+			GUIUtility.ScaleAroundPivot(new Vector2(hp / max_hp, 1f), new Vector2(hp_scale_x, hp_scale_y));
 			GUI.DrawTexture(new Rect(hp_scale_x, hp_scale_y, hp_scale_width, hp_scale_height), hp_scale);
 			GUI.matrix = Matrix4x4.identity;
 			GUI.Label(new Rect(hp_scale_x + 2f, hp_scale_y + 1f, hp_scale_width, hp_scale_height), String.Concat(String.Concat(hp.ToString(), "/"), max_hp.ToString()), black_font_sh);
@@ -1073,7 +1073,7 @@ public class worker_s : MonoBehaviour
 			{
 				// The load bar reuses the HP bar's texture and height, but it is scaled around the
 				// HP bar's pivot while drawn at attack_x/attack_y. Its fraction is load/100.
-				GUIUtility.ScaleAroundPivot(new Vector2((float)curr_res / 100f, 1f), new Vector2(hp_scale_x, hp_scale_y));
+				GUIUtility.ScaleAroundPivot(new Vector2(curr_res / 100f, 1f), new Vector2(hp_scale_x, hp_scale_y));
 				GUI.DrawTexture(new Rect(attack_x, attack_y, hp_scale_width, hp_scale_height), hp_scale);
 			}
 			GUI.matrix = Matrix4x4.identity;
