@@ -123,13 +123,11 @@ public class gui_plant_leg1_s : MonoBehaviour
         mask_y = y;
         if (mask_width != width)
         {
-            float num = mask_width - width;
-            mask_x = mask_x - num / 2;
+            mask_x -= (mask_width - width) / 2;
         }
         if (mask_height != height)
         {
-            float num2 = mask_height - height;
-            mask_y = mask_y - num2 / 2;
+            mask_y -= (mask_height - height) / 2;
         }
         // my_plant must carry a plant_s component. OnGUI and press depend on it.
         plant_s = (plant_s)my_plant.GetComponent("plant_s");
