@@ -66,15 +66,11 @@ public class button_electro_s : MonoBehaviour
         mask_y = y;
         if (mask_width != width)
         {
-            float temp_d;
-            temp_d = mask_width - width;
-            mask_x -= temp_d / 2;
+            mask_x -= (mask_width - width) / 2;
         }
         if (mask_height != height)
         {
-            float temp_e;
-            temp_e = mask_height - height;
-            mask_y -= temp_e / 2;
+            mask_y -= (mask_height - height) / 2;
         }
         base_vars_s = (GameObject.Find("base_vars").GetComponent("base_vars_s") as base_vars_s);
         // Locked in missions 1 and 2: press does nothing and a lock texture covers the button.

@@ -47,9 +47,8 @@ public class enemy_electro_s : MonoBehaviour {
 		// active Terrain; otherwise these lookups fail.
 		my_under_obj = Instantiate(under_obj, (this.transform.position + new Vector3(0,0.3f,0)), Quaternion.Euler(0,0,0)) as GameObject;
 		my_under_obj.SendMessage("set_red");
-		float temp = -0.3f;
 		Vector3 temp_3v = my_under_obj.transform.position;
-		temp_3v.y = temp;
+		temp_3v.y = -0.3f;
 		my_under_obj.transform.position = temp_3v;
 		my_under_obj.transform.localScale = new Vector3(under_obj_size,under_obj_size,under_obj_size);
 		second_hp_scale_width = Screen.width*0.15f;
@@ -130,10 +129,9 @@ public class enemy_electro_s : MonoBehaviour {
 		}
 	}
 	public virtual void OnMouseOver () {
-		bool temp = true;
 		// A right click makes every selected spider or worker target this structure. Units are
 		// matched by object name, so renamed instances are ignored.
-		if((this.enabled == temp)&&(Input.GetMouseButtonDown(1))){
+		if((this.enabled)&&(Input.GetMouseButtonDown(1))){
 			all_units = GameObject.FindGameObjectsWithTag ("unit");
 			i=0;
 			while(i < all_units.Length){

@@ -46,9 +46,8 @@ public class enemy_plant_s : MonoBehaviour {
 		terr_size = Terrain.activeTerrain.terrainData.size.x;
 		minimap_s = GameObject.Find("gui_drawer").GetComponent("minimap_s") as minimap_s;
 		my_under_obj = Instantiate(under_obj, (this.transform.position + new Vector3(0,2,0)), Quaternion.Euler(0,0,0)) as GameObject;
-		float temp = -1;
 		Vector3 temp_3v = my_under_obj.transform.position;
-		temp_3v.y = temp;
+		temp_3v.y = -1;
 		my_under_obj.transform.position = temp_3v;
 		my_under_obj.SendMessage("set_red");
 		my_under_obj.transform.localScale = new Vector3(under_obj_size,under_obj_size,under_obj_size);
@@ -163,8 +162,7 @@ public class enemy_plant_s : MonoBehaviour {
 		}
 	}
 	public virtual void OnMouseOver () {
-		bool temp = true;
-		if((this.enabled == temp)&&(Input.GetMouseButtonDown(1))){
+		if((this.enabled)&&(Input.GetMouseButtonDown(1))){
 			all_units = GameObject.FindGameObjectsWithTag ("unit");
 			i=0;
 			while(i < all_units.Length){

@@ -95,13 +95,11 @@ public class gui_plant_leg2_s : MonoBehaviour
 		mask_y=y;
 		if(mask_width!=width)
 		{
-		float d = mask_width-width;
-		mask_x=mask_x-d/2;	
+		mask_x-=(mask_width-width)/2;
 		}
 		if(mask_height!=height)
 		{
-		float d2 = mask_height-height;
-		mask_y=mask_y-d2/2;	
+		mask_y-=(mask_height-height)/2;
 		}
 
 		plant_s = my_plant.GetComponent("plant_s") as plant_s;

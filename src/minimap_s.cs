@@ -59,22 +59,16 @@ public class minimap_s : MonoBehaviour {
 	
 	if (was_click == 1)
 	{
-	var temp1 = Input.mousePosition.x-map_x;
 	// The pointer's offset across the map is scaled to terrain units; the terrain is treated as
 	// square because only size.x is read.
-	temp1 = temp1/map_width*terr_size;
-	
 	var temp1_2 = my_camera.transform.position;
-	temp1_2.x = temp1;
+	temp1_2.x = (Input.mousePosition.x-map_x)/map_width*terr_size;
 	my_camera.transform.position = temp1_2;
 	
 	// GUI y grows downward but world z grows toward the top of the map, so the offset is taken
 	// from the map's bottom edge.
-	var temp2 = map_height-(Screen.height-Input.mousePosition.y-map_y);
-	temp2 = temp2/map_height*terr_size;
-	
 	var temp2_2 = my_camera.transform.position;
-	temp2_2.z = temp2;
+	temp2_2.z = (map_height-(Screen.height-Input.mousePosition.y-map_y))/map_height*terr_size;
 	my_camera.transform.position = temp2_2;
 	}
 	}
@@ -83,18 +77,14 @@ public class minimap_s : MonoBehaviour {
 	
 	if (my_camera.transform.position.x>terr_size-camera_max)
 	{
-	var temp5 = terr_size-camera_max;
-	
 	var temp5_2 = my_camera.transform.position;
-	temp5_2.x = temp5;
+	temp5_2.x = terr_size-camera_max;
 	my_camera.transform.position = temp5_2;
 	}
 	if (my_camera.transform.position.x<camera_max)
 	{
-	var temp6 = camera_max;
-	
 	var temp6_2 = my_camera.transform.position;
-	temp6_2.x = temp6;
+	temp6_2.x = camera_max;
 	my_camera.transform.position = temp6_2;
 	}
 	
@@ -102,18 +92,14 @@ public class minimap_s : MonoBehaviour {
 	// The z limits are fixed world values and do not follow terrain size.
 	if (my_camera.transform.position.z>1900)
 	{
-	var temp7 = 1900;
-	
 	var temp7_2 = my_camera.transform.position;
-	temp7_2.z = temp7;
+	temp7_2.z = 1900;
 	my_camera.transform.position = temp7_2;
 	}
 	if (my_camera.transform.position.z<70)
 	{
-	var temp8 = 70;
-	
 	var temp8_2 = my_camera.transform.position;
-	temp8_2.z = temp8;
+	temp8_2.z = 70;
 	my_camera.transform.position = temp8_2;
 	}
 	}

@@ -150,9 +150,8 @@ public class radar_on_button_s : UnityEngine.MonoBehaviour
                     // cursor. Tagging it Player makes it block later placements, and enabling the
                     // collider lets OnMouseOver receive clicks.
                     this.end_pos = 1;
-                    float temp_float = 0.1f;
                     UnityEngine.Vector3 temp_vector2 = this.transform.localScale;
-                    temp_vector2.y = temp_float;
+                    temp_vector2.y = 0.1f;
                     this.transform.localScale = temp_vector2;
                     UnityEngine.GameObject build_effect = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(this.ef, this.transform.position, this.transform.rotation);
                     build_effect.transform.parent = this.transform;
@@ -235,9 +234,8 @@ public class radar_on_button_s : UnityEngine.MonoBehaviour
                 // hp rises by the same step as the height, so the bar fills in step with growth.
                 // From 0.1 at 0.003 per step, it takes about 300 physics steps to reach 1.
                 this.hp = (this.hp+this.speed);
-                float temp_float = (this.transform.localScale.y+this.speed);
                 UnityEngine.Vector3 temp_vector = this.transform.localScale;
-                temp_vector.y = temp_float;
+                temp_vector.y = this.transform.localScale.y+this.speed;
                 this.transform.localScale = temp_vector;
             } else {
                 // Once full height is reached, the real radar is spawned, any workers still

@@ -133,9 +133,8 @@ public class repair_on_button_s : UnityEngine.MonoBehaviour
                     // On placement, the ghost is flattened to 0.1 and locked in place. The Player
                     // tag makes it an obstacle, and the enabled collider allows clicks.
                     this.end_pos = 1;
-                    float temp_float = 0.1f;
                     UnityEngine.Vector3 temp_vector2 = this.transform.localScale;
-                    temp_vector2.y = temp_float;
+                    temp_vector2.y = 0.1f;
                     this.transform.localScale = temp_vector2;
                     UnityEngine.GameObject build_effect = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(this.ef, this.transform.position, this.transform.rotation);
                     build_effect.transform.parent = this.transform;
@@ -211,9 +210,8 @@ public class repair_on_button_s : UnityEngine.MonoBehaviour
                 // Growth of 0.003 per physics step from 0.1 takes about 300 steps to reach full
                 // height. hp tracks the same amount.
                 this.hp = (this.hp+this.speed);
-                float temp_float = (this.transform.localScale.y+this.speed);
                 UnityEngine.Vector3 temp_vector = this.transform.localScale;
-                temp_vector.y = temp_float;
+                temp_vector.y = this.transform.localScale.y+this.speed;
                 this.transform.localScale = temp_vector;
             } else {
                 // At full height, the repair prefab is spawned, remaining builders are released,

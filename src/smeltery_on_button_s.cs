@@ -103,26 +103,16 @@ public class smeltery_on_button_s : MonoBehaviour
                 UnityEngine.Object.Destroy(all_buttons[i]);
             world_ray_start = my_camera.camera.ScreenPointToRay(Input.mousePosition);
             int intersect_some_hero = 0;
-            float temp_x;
-            Vector3 temp_coords;
-            float temp_z;
-            Vector3 temp_coords2;
             // If the ray hits nothing, the ghost keeps its last position and world_ray_hit keeps
             // its previous value for the height check below.
             if (Physics.Raycast(world_ray_start.origin, world_ray_start.direction, out world_ray_hit, 10000))
             {
-                temp_x = world_ray_hit.point.x;
-                temp_coords = transform.position;
-                float new_x;
-                temp_coords.x = (new_x = temp_x);
-                Vector3 new_position;
-                transform.position = (new_position = temp_coords);
-                temp_z = world_ray_hit.point.z;
-                temp_coords2 = transform.position;
-                float new_z;
-                temp_coords2.z = (new_z = temp_z);
-                Vector3 new_position2;
-                transform.position = (new_position2 = temp_coords2);
+                Vector3 temp_coords = transform.position;
+                temp_coords.x = world_ray_hit.point.x;
+                transform.position = temp_coords;
+                Vector3 temp_coords2 = transform.position;
+                temp_coords2.z = world_ray_hit.point.z;
+                transform.position = temp_coords2;
             }
             all_obj = GameObject.FindGameObjectsWithTag("for_allow");
             // Gathers every tagged object the ghost must keep clear of, including earlier ghosts,
@@ -152,15 +142,10 @@ public class smeltery_on_button_s : MonoBehaviour
                 {
                     // Locks the position; from here on Update skips the whole placement block.
                     end_pos = 1;
-                    float temp_y2;
-                    Vector3 temp_coords4;
                     // Starts the building flat at Y scale 0.1; FixedUpdate grows it to 1.
-                    temp_y2 = 0.1f;
-                    temp_coords4 = transform.localScale;
-                    float new_scale_y;
-                    temp_coords4.y = (new_scale_y = temp_y2);
-                    Vector3 new_scale;
-                    transform.localScale = (new_scale = temp_coords4);
+                    Vector3 temp_coords4 = transform.localScale;
+                    temp_coords4.y = 0.1f;
+                    transform.localScale = temp_coords4;
                     (UnityEngine.Object.Instantiate(ef, transform.position, transform.rotation) as GameObject).transform.parent = transform;
                     UnityEngine.Object.Instantiate(sound_build_start, transform.position, Quaternion.Euler(0, 0, 0));
                     cursor_s.before_build = 0;
@@ -241,14 +226,9 @@ public class smeltery_on_button_s : MonoBehaviour
             if (!(transform.localScale.y >= 1))
             {
                 hp = hp + speed;
-                float temp_y;
-                Vector3 temp_coords;
-                temp_y = transform.localScale.y + speed;
-                temp_coords = transform.localScale;
-                float new_scale_y;
-                temp_coords.y = (new_scale_y = temp_y);
-                Vector3 new_scale;
-                transform.localScale = (new_scale = temp_coords);
+                Vector3 temp_coords = transform.localScale;
+                temp_coords.y = transform.localScale.y + speed;
+                transform.localScale = temp_coords;
             }
             else
             {

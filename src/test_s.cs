@@ -64,13 +64,11 @@ public partial class test_s : MonoBehaviour
 		// the code stands.
 		if(mask_width != width)
 		{
-			var temp = mask_width - width;
-			mask_x -= temp/2;
+			mask_x -= (mask_width - width)/2;
 		}
 		if(mask_height != height)
 		{
-			var temp = mask_height - height;
-			mask_y -= temp/2;
+			mask_y -= (mask_height - height)/2;
 		}
   }
 	

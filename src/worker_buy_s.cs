@@ -68,13 +68,11 @@ void Start (){
 // mask of a different size over the button.
 if( mask_width != width )
         {
-          float test_1 = mask_width - width;
-          mask_x -= test_1/2;
+          mask_x -= (mask_width - width)/2;
         }
         if( mask_height != height )
         {
-          float test_2 = mask_height - height;
-          mask_y -= test_2/2;
+          mask_y -= (mask_height - height)/2;
         }
 
 }
