@@ -87,12 +87,10 @@ public class button_repair_s : MonoBehaviour {
 		mask_y = y;
 		// Has no effect while the mask size equals the button size.
 		if (mask_width != width) {
-			var dif_w = (mask_width-width);
-			mask_x -= (dif_w/2);
+			mask_x -= (mask_width-width)/2;
 		}
 		if (mask_height != height) {
-			var dif_h = (mask_height-height);
-			mask_y -= (dif_h/2);
+			mask_y -= (mask_height-height)/2;
 		}
 		this.base_vars_s = (GameObject.Find ("base_vars").GetComponent ("base_vars_s") as  base_vars_s );
 		// The lock is evaluated only once, at Start.

@@ -153,22 +153,22 @@ string lang;
 	    all_obj = all_obj.Concat(GameObject.FindGameObjectsWithTag("Player")).ToArray();
 	    
 
-	    var curr_allow = 0;
+	    var blocked = 0;
 	    for(i = 0; i < all_obj.Length; i++)
 	    {
 	    //если растояние между объектом и активной кнопкой меньше 40, кнопка не активна
 	    if(all_obj[i].gameObject != this.gameObject&&all_obj[i].gameObject.name != "Terrain"&&all_obj[i].gameObject.name != "no_cycle"&&all_obj[i].gameObject.name != "camera"&&all_obj[i] != my_host&&Vector2.Distance(new Vector2(all_obj[i].transform.position.x,all_obj[i].transform.position.z),new Vector2(this.transform.position.x,this.transform.position.z)) < 40)
 	    {
-	    	curr_allow = 1;
+	    	blocked = 1;
 
 	    }
 	    
 	    }
 	    
 	    // Raised ground also blocks placement.
-	    if(world_ray_hit.point.y>0.3f) curr_allow = 1;
+	    if(world_ray_hit.point.y>0.3f) blocked = 1;
 	    
-	    if(curr_allow == 1)
+	    if(blocked == 1)
 	    mesh.renderer.material.color = new Color(1,0,0,1);
 	    else
 	    mesh.renderer.material.color = new Color(1,1,1,1);
@@ -181,7 +181,7 @@ string lang;
         
         //если растояние между объектом и активной кнопкой меньше 40, кнопка не активирована
         
-        	if(curr_allow == 0)
+        	if(blocked == 0)
         	{
 	    	// Placing flattens the site to 0.1 height. FixedUpdate grows it from there.
 	    	end_pos = 1;

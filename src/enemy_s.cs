@@ -179,7 +179,7 @@ public class enemy_s : MonoBehaviour
 	private int show_second_scale;
 	public string mode;
 	public int enemy_power = 0;
-	private enemy_s b;
+	private enemy_s both_enemy_s;
 	private GameObject centr_enemy;
 	private int mode_rel;
 	public Vector3 deff_coord;
@@ -937,9 +937,9 @@ public class enemy_s : MonoBehaviour
 							}
 							if(both_ray1.collider.gameObject.name == "enemy")
 							{
-								b = both_ray1.collider.gameObject.GetComponent("enemy_s") as enemy_s;
-								b.both_rel = -100;
-								b.speed = b.max_speed * 1.5f;
+								both_enemy_s = both_ray1.collider.gameObject.GetComponent("enemy_s") as enemy_s;
+								both_enemy_s.both_rel = -100;
+								both_enemy_s.speed = both_enemy_s.max_speed * 1.5f;
 								speed = 0;
 								both_rel = -100;
 								rot_time = 2;

@@ -163,7 +163,7 @@ public class nest_on_button_s : MonoBehaviour
             all_obj = (GameObject[])RuntimeServices.AddArrays(typeof(GameObject), all_obj, (GameObject.FindGameObjectsWithTag("enemy_building")));
             all_obj = (GameObject[])RuntimeServices.AddArrays(typeof(GameObject), all_obj, (GameObject.FindGameObjectsWithTag("smeltery")));
             all_obj = (GameObject[])RuntimeServices.AddArrays(typeof(GameObject), all_obj, (GameObject.FindGameObjectsWithTag("Player")));
-            int dd = 0;
+            int blocked = 0;
             for (i = 0; i < all_obj.Length; i++)
             {
                 // The site itself, the worker that ordered it and a few named scene objects are
@@ -174,16 +174,16 @@ public class nest_on_button_s : MonoBehaviour
                     // placement.
                     if (Vector2.Distance(new Vector2(all_obj[i].transform.position.x, (all_obj[i].transform.position.z)), new Vector2((transform.position.x), (transform.position.z))) < 50)
                     {
-                        dd = 1;
+                        blocked = 1;
                     }
                 }
             }
             // Ground above a height of 0.3 counts as raised and blocks placement.
             if (world_ray_hit.point.y > 0.3F)
             {
-                dd = 1;
+                blocked = 1;
             }
-            if (dd == 1)
+            if (blocked == 1)
             {
                 mesh.renderer.material.color = new Color(1, 0, 0, 1);
             }
@@ -193,15 +193,13 @@ public class nest_on_button_s : MonoBehaviour
             }
             if (Input.GetMouseButtonDown(0))
             {
-                if (dd == 0)
+                if (blocked == 0)
                 {
                     // From here the site is fixed in place and starts flat at height 0.1, growing
                     // later in FixedUpdate.
                     end_pos = 1;
-                    float delchik;
-                    delchik = 0.1F;
                     Vector3 scale = transform.localScale;
-                    scale.y = delchik;
+                    scale.y = 0.1F;
                     transform.localScale = scale;
                     (Instantiate(ef, transform.position, transform.rotation) as GameObject).transform.parent = transform;
                     Instantiate(sound_build_start, transform.position, Quaternion.Euler(0, 0, 0));
@@ -293,10 +291,8 @@ public class nest_on_button_s : MonoBehaviour
             if (transform.localScale.y < 1)
             {
                 hp = (hp + speed);
-                float delchik;
-                delchik = (transform.localScale.y + speed);
                 Vector3 scale = transform.localScale;
-                scale.y = delchik;
+                scale.y = transform.localScale.y + speed;
                 transform.localScale = scale;
             }
             else

@@ -90,12 +90,10 @@ public class plant_part_leg3_s : MonoBehaviour
         // The mask equals the button rect here, so both branches are skipped. If the mask is ever
         // made larger, they keep it centred on the button by moving it back half the extra size.
         if (this.mask_width != this.width) {
-            float d = this.mask_width - this.width;
-            this.mask_x = this.mask_x - d / 2;
+            this.mask_x -= (this.mask_width - this.width) / 2;
         }
         if (this.mask_height != this.height) {
-            float e = this.mask_height - this.height;
-            this.mask_y = this.mask_y - e / 2;
+            this.mask_y -= (this.mask_height - this.height) / 2;
         }
         // Any value other than "eng", including an empty or missing preference, falls through to
         // the Russian texts.

@@ -90,12 +90,10 @@ public class plant_part_leg4_s : MonoBehaviour
         // The mask equals the button rect here. These branches only matter if the mask is resized,
         // and then they keep it centred.
         if (this.mask_width != this.width) {
-            float d = this.mask_width - this.width;
-            this.mask_x = this.mask_x - d / 2;
+            this.mask_x -= (this.mask_width - this.width) / 2;
         }
         if (this.mask_height != this.height) {
-            float e = this.mask_height - this.height;
-            this.mask_y = this.mask_y - e / 2;
+            this.mask_y -= (this.mask_height - this.height) / 2;
         }
         // Any language value other than "eng", including none saved, selects the Russian texts.
         if (this.lang == "eng") {

@@ -156,10 +156,9 @@ public class plant_s : MonoBehaviour
 		my_under_obj = (GameObject)Instantiate(under_obj, transform.position - new Vector3(0,2,0), Quaternion.Euler(0, 0, 0));
 		
 		// The fixed height replaces the 2-unit downward offset used at spawn.
-		float vert = -1.32f;
-		var uu = my_under_obj.transform.position;
-		uu.y = vert;
-		my_under_obj.transform.position = uu;
+		var under_pos = my_under_obj.transform.position;
+		under_pos.y = -1.32f;
+		my_under_obj.transform.position = under_pos;
 		
 		this.minimap_s = GameObject.Find("gui_drawer").GetComponent("minimap_s") as minimap_s; 
 		
@@ -301,22 +300,18 @@ public class plant_s : MonoBehaviour
 		
 		if(process < 0){
 			
-			Vector3 ne_role;
-			
-			ne_role = new Vector3();
-			
 			// This angle picks a random point on a circle of radius 30 around the plant, so the
 			// unit does not appear inside the building.
 			float rad = Random.value * 360;
 			
-			ne_role = transform.position;
+			Vector3 spawn_coord = transform.position;
 			
-			ne_role.x += Mathf.Cos(rad)*30;
-			ne_role.z += Mathf.Sin(rad)*30;
+			spawn_coord.x += Mathf.Cos(rad)*30;
+			spawn_coord.z += Mathf.Sin(rad)*30;
 			
 			// The new unit gets the current design and the total cost from this step's
 			// calculation.
-			spider_s = ((GameObject)Instantiate(spider, ne_role, Quaternion.Euler(0, 0, 0))).GetComponent("spider_s") as spider_s;
+			spider_s = ((GameObject)Instantiate(spider, spawn_coord, Quaternion.Euler(0, 0, 0))).GetComponent("spider_s") as spider_s;
 			
 			spider_s.selected_leg1 = selected_leg1;
 			spider_s.selected_leg2 = selected_leg2;

@@ -122,8 +122,8 @@ public class radar_on_button_s : UnityEngine.MonoBehaviour
             this.all_obj = (UnityEngine.GameObject[])Boo.Lang.Runtime.RuntimeServices.AddArrays(typeof(UnityEngine.GameObject), this.all_obj, UnityEngine.GameObject.FindGameObjectsWithTag("enemy_building"));
             this.all_obj = (UnityEngine.GameObject[])Boo.Lang.Runtime.RuntimeServices.AddArrays(typeof(UnityEngine.GameObject), this.all_obj, UnityEngine.GameObject.FindGameObjectsWithTag("smeltery"));
             this.all_obj = (UnityEngine.GameObject[])Boo.Lang.Runtime.RuntimeServices.AddArrays(typeof(UnityEngine.GameObject), this.all_obj, UnityEngine.GameObject.FindGameObjectsWithTag("Player"));
-            // In this file can_build = 1 means blocked (red). 0 means placement is allowed.
-            int can_build = 0;
+            // A value of 1 means blocked (red). 0 means placement is allowed.
+            int blocked = 0;
             for (this.i = 0; (this.i<this.all_obj.Length); this.i++) {
                 // The ghost itself, the worker that spawned it, and objects named Terrain,
                 // no_cycle or camera never block.
@@ -131,21 +131,21 @@ public class radar_on_button_s : UnityEngine.MonoBehaviour
                     // Blocked if any other object is within 45 units on the ground plane (x,z).
                     // Height is ignored.
                     if (UnityEngine.Vector2.Distance(new UnityEngine.Vector2(this.all_obj[this.i].transform.position.x, this.all_obj[this.i].transform.position.z), new UnityEngine.Vector2(this.transform.position.x, this.transform.position.z))<45) {
-                        can_build = 1;
+                        blocked = 1;
                     }
                 }
             }
             // Ground higher than 0.3 at the cursor blocks building, even with nothing nearby.
             if (this.world_ray_hit.point.y>0.3f) {
-                can_build = 1;
+                blocked = 1;
             }
-            if (can_build==1) {
+            if (blocked==1) {
                 this.mesh.renderer.material.color = new UnityEngine.Color(1, 0, 0, 1);
             } else {
                 this.mesh.renderer.material.color = new UnityEngine.Color(1, 1, 1, 1);
             }
             if (UnityEngine.Input.GetMouseButtonDown(0)) {
-                if (can_build==0) {
+                if (blocked==0) {
                     // Once placed, the ghost is flattened to height 0.1 and stops tracking the
                     // cursor. Tagging it Player makes it block later placements, and enabling the
                     // collider lets OnMouseOver receive clicks.

@@ -110,26 +110,26 @@ public class repair_on_button_s : UnityEngine.MonoBehaviour
             this.all_obj = (UnityEngine.GameObject[])Boo.Lang.Runtime.RuntimeServices.AddArrays(typeof(UnityEngine.GameObject), this.all_obj, UnityEngine.GameObject.FindGameObjectsWithTag("smeltery"));
             this.all_obj = (UnityEngine.GameObject[])Boo.Lang.Runtime.RuntimeServices.AddArrays(typeof(UnityEngine.GameObject), this.all_obj, UnityEngine.GameObject.FindGameObjectsWithTag("Player"));
             // A value of 1 means blocked (red).
-            int can_build = 0;
+            int blocked = 0;
             for (this.i = 0; (this.i<this.all_obj.Length); this.i++) {
                 if (!(this.all_obj[this.i].gameObject==this.gameObject) && !(this.all_obj[this.i].gameObject.name=="Terrain") && !(this.all_obj[this.i].gameObject.name=="no_cycle") && !(this.all_obj[this.i].gameObject.name=="camera") && !(this.all_obj[this.i]==this.my_host)) {
                     // The clearance here is 50 units on the x,z plane, wider than the radar's 45.
                     if (UnityEngine.Vector2.Distance(new UnityEngine.Vector2(this.all_obj[this.i].transform.position.x, this.all_obj[this.i].transform.position.z), new UnityEngine.Vector2(this.transform.position.x, this.transform.position.z))<50) {
-                        can_build = 1;
+                        blocked = 1;
                     }
                 }
             }
             // Ground above 0.3 at the cursor blocks placement.
             if (this.world_ray_hit.point.y>0.3f) {
-                can_build = 1;
+                blocked = 1;
             }
-            if (can_build==1) {
+            if (blocked==1) {
                 this.mesh.renderer.material.color = new UnityEngine.Color(1, 0, 0, 1);
             } else {
                 this.mesh.renderer.material.color = new UnityEngine.Color(1, 1, 1, 1);
             }
             if (UnityEngine.Input.GetMouseButtonDown(0)) {
-                if (can_build==0) {
+                if (blocked==0) {
                     // On placement, the ghost is flattened to 0.1 and locked in place. The Player
                     // tag makes it an obstacle, and the enabled collider allows clicks.
                     this.end_pos = 1;

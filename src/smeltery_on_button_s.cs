@@ -102,7 +102,7 @@ public class smeltery_on_button_s : MonoBehaviour
             for (; i < all_buttons.Length; i++)
                 UnityEngine.Object.Destroy(all_buttons[i]);
             world_ray_start = my_camera.camera.ScreenPointToRay(Input.mousePosition);
-            int intersect_some_hero = 0;
+            int blocked = 0;
             // If the ray hits nothing, the ghost keeps its last position and world_ray_hit keeps
             // its previous value for the height check below.
             if (Physics.Raycast(world_ray_start.origin, world_ray_start.direction, out world_ray_hit, 10000))
@@ -123,22 +123,22 @@ public class smeltery_on_button_s : MonoBehaviour
             all_obj = (RuntimeServices.AddArrays(typeof(GameObject), all_obj, GameObject.FindGameObjectsWithTag("enemy_building")) as GameObject[]);
             all_obj = (RuntimeServices.AddArrays(typeof(GameObject), all_obj, GameObject.FindGameObjectsWithTag("smeltery")) as GameObject[]);
             all_obj = (RuntimeServices.AddArrays(typeof(GameObject), all_obj, GameObject.FindGameObjectsWithTag("Player")) as GameObject[]);
-            intersect_some_hero = 0;
+            blocked = 0;
             i = 0;
             for (; i < all_obj.Length; i++)
                 if (all_obj[i].gameObject != gameObject && all_obj[i].gameObject.name != "Terrain" && all_obj[i].gameObject.name != "no_cycle" && all_obj[i].gameObject.name != "camera" && all_obj[i] != my_host)
                     if (!(Vector2.Distance(new Vector2(all_obj[i].transform.position.x, all_obj[i].transform.position.z), new Vector2(transform.position.x, transform.position.z)) >= 50))
-                        intersect_some_hero = 1;
+                        blocked = 1;
             // Ground above height 0.3 also blocks placement, so it works only on low, flat
             // terrain.
             if (!(world_ray_hit.point.y <= 0.3f))
-                intersect_some_hero = 1;
-            if (intersect_some_hero == 1)
+                blocked = 1;
+            if (blocked == 1)
                 mesh.renderer.material.color = new Color(1, 0, 0, 1);
             else
                 mesh.renderer.material.color = new Color(1, 1, 1, 1);
             if (Input.GetMouseButtonDown(0))
-                if (intersect_some_hero == 0)
+                if (blocked == 0)
                 {
                     // Locks the position; from here on Update skips the whole placement block.
                     end_pos = 1;

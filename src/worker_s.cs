@@ -224,7 +224,7 @@ public class worker_s : MonoBehaviour
 
 	public int start_drill;
 
-	private worker_s c;
+	private worker_s both_worker_s;
 
 	private Vector3 drill_coord;
 
@@ -717,9 +717,9 @@ public class worker_s : MonoBehaviour
 							}
 							if (both_ray1.collider.gameObject.name == "worker")
 							{
-								c = (worker_s)both_ray1.collider.gameObject.GetComponent("worker_s");
-								c.both_rel = -100;
-								c.speed = c.max_speed * 1.5f;
+								both_worker_s = (worker_s)both_ray1.collider.gameObject.GetComponent("worker_s");
+								both_worker_s.both_rel = -100;
+								both_worker_s.speed = both_worker_s.max_speed * 1.5f;
 								speed = 0f;
 								both_rel = -100;
 								rot_time = 2f;
