@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using Boo.Lang.Runtime;
 
 [Serializable]
 public class enemy_bullet2_s : MonoBehaviour {
@@ -55,7 +54,6 @@ public virtual void FixedUpdate() {
 
 public virtual RaycastHit my_ray(Vector3 start_pos, Vector3 dir, float dist) {
 		RaycastHit hit = default(RaycastHit);
-		RaycastHit coll = default(RaycastHit);
 		// Adding and then subtracting start_pos leaves dir unchanged; the ray still runs along
 		// normalized dir.
 		UnityEngine.Physics.Raycast(start_pos, (start_pos + dir - start_pos).normalized, out hit, dist);

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using Boo.Lang.Runtime;
 
 [Serializable]
 public class enemy_bullet3_s : MonoBehaviour {
@@ -67,7 +66,6 @@ public virtual void FixedUpdate() {
 
 public virtual RaycastHit my_ray(Vector3 start_pos, Vector3 dir, float dist) {
 		RaycastHit hit = default(RaycastHit);
-		RaycastHit coll = default(RaycastHit);
 		// The direction works out to normalized dir, since start_pos cancels out.
 		UnityEngine.Physics.Raycast(start_pos, (start_pos + dir - start_pos).normalized, out hit, dist);
 		return hit;

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using Boo.Lang.Runtime;
 
 [Serializable]
 public class enemy_bullet5_s : MonoBehaviour {
@@ -76,7 +75,6 @@ public virtual RaycastHit my_ray(Vector3 start_pos, Vector3 dir, float dist) {
 		Debug.DrawRay(start_pos, (start_pos + dir - start_pos).normalized*dist, Color.white);
 		Debug.DrawRay(start_pos, (start_pos + dir - start_pos).normalized*0.1f, Color.blue);
 		RaycastHit hit = default(RaycastHit);
-		RaycastHit coll = default(RaycastHit);
 		UnityEngine.Physics.Raycast(start_pos, (start_pos + dir - start_pos).normalized, out hit, dist);
 		return hit;
 	}

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using Boo.Lang.Runtime;
 
 [Serializable]
 public class enemy_cannon4_rocket_s : MonoBehaviour {
@@ -60,7 +59,6 @@ public virtual void FixedUpdate() {
 
 public virtual RaycastHit my_ray(Vector3 start_pos, Vector3 dir, float dist) {
 		RaycastHit hit = default(RaycastHit);
-		RaycastHit coll = default(RaycastHit);
 		UnityEngine.Physics.Raycast(start_pos, (start_pos + dir - start_pos).normalized, out hit, dist);
 		return hit;
 	}
